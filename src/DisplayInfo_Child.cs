@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// ゲームステータスのダイアログ表示に付与するクラス
+/// </summary>
+public class DisplayInfo_Child : MonoBehaviour {
+
+    private DisplayInfo info;
+
+    private void Start()
+    {
+       // An object tagged DialogController with a DisplayInfo component must exist by the time
+       // Start runs.
+       GameObject obj = GameObject.FindGameObjectWithTag("DialogController");
+       info = obj.GetComponent<DisplayInfo>();
+    }
+
+    public void OnTouched()
+    {
+        info.OnTouched();
+    }
+}

@@ -1,0 +1,11 @@
+namespace GoogleMobileAds.Api
+{
+    // Enum representing various types of native ads.
+    public enum NativeAdType
+    {
+        /// <summary>
+        /// CustomTemplate is the only native ad type, with value 0.
+        /// </summary>
+        CustomTemplate,
+    }
+}
