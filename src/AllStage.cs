@@ -68,7 +68,7 @@ public class AllStage : MonoBehaviour
         int output = 0;
         string line = string.Empty;
         List<string> strLines = new List<string>();
-        var filePath = "/Text/Stage" + Sprites.MakeFilePath.GetPath_Stage(stage.StageName);    // 省略できないよ！ので拡張子はちゃんと記述してよ、死んじゃうよ？死んじゃうよ？
+        var filePath = "/Text/Stage" + MakeFilePath.GetPath_Stage(stage.StageName);    // 省略できないよ！ので拡張子はちゃんと記述してよ、死んじゃうよ？死んじゃうよ？
         strLines = FileLoad_FromStreaming.ReadFile_ReturnList(filePath, ".dat");
         for (int i = 0; strLines.Count > i; i++)
         {

@@ -1,4 +1,3 @@
-using Sprites;
 using System.Collections.Generic;
 using UnityEngine;
 

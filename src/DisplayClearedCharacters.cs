@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using Sprites;
 using System.Collections.Generic;
 
 using CHARACTER;

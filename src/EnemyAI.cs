@@ -76,9 +76,9 @@ public class EnemyAI : EnemyRouteSet
 		{
 			//set Position and goal
 			gameObject.transform.localPosition = enemy.Data.LocalPosition;
-			SetDestination_ToGoal();
-
 			SetNavMeshAgent();
+
+			SetDestination_ToGoal();
 		}
 		else //if there is no gameObject as goal
 		{

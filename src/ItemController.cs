@@ -50,7 +50,7 @@ public class ItemController : MonoBehaviour {
 
         // 既に設置されている用なら削除
         if (obj.GetComponent<attachableWallData>().isBuilt) {
-            // Remove returns early outside the DIRECTOR phase, so the toggle does nothing then.
+            // Remove returns early outside the PREPARETION phase, so the toggle does nothing then.
             Remove(obj, true);
         } else {
             // アイテムの使用状況
@@ -149,8 +149,8 @@ public class ItemController : MonoBehaviour {
 
     // アイテムを配置済み状態から解除し、空間から削除する
     internal void Remove(GameObject obj, bool PlaySound = true) {
-        // Editing is allowed only in the DIRECTOR phase.
-        if (GameSystemController.phase != Phase.DIRECTOR) {
+        // Editing is allowed only in the PREPARETION phase.
+        if (GameSystemController.phase != Phase.PREPARETION) {
             return;
         }
 

@@ -43,8 +43,8 @@ public class MapColor : MonoBehaviour {
             if (GameSystemController.playerLocated) // プレイヤーのいる場所が判明したら点滅もとまる
                 StopCoroutine(Gradation_target);
 
-            // Any phase other than DIRECTOR, including END, stops the wall and bed gradients.
-            if (GameSystemController.phase != Phase.DIRECTOR) {  // ゲームスタートしたら点滅もとまる
+            // Any phase other than PREPARETION, including END, stops the wall and bed gradients.
+            if (GameSystemController.phase != Phase.PREPARETION) {  // ゲームスタートしたら点滅もとまる
                 StopCoroutine(Gradation_wall);
                 StopCoroutine(Gradation_bed);
             }

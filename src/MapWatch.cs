@@ -4,7 +4,6 @@ using System.Collections;
 using MAP;
 
 using UnityEngine.SceneManagement;
-using FIELDOBJECT;
 using CHARACTER;
 public class MapWatch : MonoBehaviour {
     [SerializeField]

@@ -26,7 +26,7 @@ public static class MathFunc {
 	}
 
 	// 1を足して元数で割った商を返す
-	public static float Plus_Multiplex(float value, float delta) {
+	public static float Plus_Multiplex(this float value, float delta) {
 		// value 0 divides by zero.
 		return (value + delta) / value;
 	}

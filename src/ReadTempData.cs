@@ -75,15 +75,15 @@ public class ReadTempData : MonoBehaviour
     /// </summary>
     void Read_TempData()
     {
-        //WebGLだとパスはURL指定する
         TempData.Data = new TempDataBody();
         TempData.Data.ValidData = true;
 
-        string A = "file://" + Application.persistentDataPath + string.Empty;
+        string A = Application.persistentDataPath + string.Empty;
         string B = "/TempData.dat";
         string target = A + B;
         List<string> strLines = new List<string>();
-        strLines = FileLoad_FromStreaming.ReadFile_ReturnList(target, string.Empty);
+        if (System.IO.File.Exists(target))
+            strLines.AddRange(System.IO.File.ReadAllLines(target));
 
         //ファイルからデータを読み取る
         //lineは実際に判別する文字列

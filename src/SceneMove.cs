@@ -54,8 +54,8 @@ public class SceneMove_SetFromTemp : SceneMove
 {
     public void OnSceneMove_SetFromTemp()
     {
-        STAGE_TYPE type = STAGE.TempData.Data.Stage.Type;
-        int num = STAGE.TempData.Data.Stage.Number;
+        STAGE_TYPE type = TempData.Data.Stage.Type;
+        int num = TempData.Data.Stage.Number;
         SelectedData.Stage = new StageData(type, num);
         OnSceneMove();
     }

@@ -26,6 +26,7 @@ public class WriteTempData : MonoBehaviour
 
     void Start()
     {
+        StartCoroutine(UpdateAction());
     }
 
     /// <summary>

@@ -82,7 +82,7 @@ namespace STAGE
             for (int i = 0; SelectedData.map.EnemyDataList.Count > i; i++)
             {
                 // A missing thumbnail loads as null, so the image appears with no sprite.
-                Sprite s = Resources.Load<Sprite>("Images/Enemies/thumbnails" + Sprites.MakeFilePath.GetPath_Enemies(SelectedData.map.EnemyDataList[i].FileName));
+                Sprite s = Resources.Load<Sprite>("Images/Enemies/thumbnails" + MakeFilePath.GetPath_Enemies(SelectedData.map.EnemyDataList[i].FileName, 1));
                 GameObject o = Instantiate(enemyImgPrefab);
                 RectTransform q = o.GetComponent<RectTransform>();
                 Image image = o.GetComponent<Image>();
