@@ -17,9 +17,10 @@ public static class Fresh
         Host.Reset();
         foreach (Type t in typeof(Title).Assembly.GetTypes())
         {
-            if (t.IsGenericTypeDefinition) continue;
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+            // Types whose statics are all read-only keep them: those never change in a run.
+            FieldInfo[] changing = Array.FindAll(t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly), f => !f.IsLiteral && !f.IsInitOnly);
+            if (t.IsGenericTypeDefinition || changing.Length == 0) continue;
+            foreach (FieldInfo f in changing) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
             if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
         }
         SaveDir = Path.Combine(Path.GetTempPath(), "hide-tests", Guid.NewGuid().ToString("N"));
