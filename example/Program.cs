@@ -81,7 +81,7 @@ public static class Program
         {
             if (!o.activeInHierarchy) continue;
             Text text = o.GetComponent<Text>();
-            if (text != null && !string.IsNullOrEmpty(text.text)) sb.AppendLine(o.name + ": " + text.text);
+            if (text != null && !string.IsNullOrEmpty(text.text) && o.name != "ラベル") sb.AppendLine(o.name + ": " + text.text);
             if (o.GetComponent<Button>() != null || o.GetComponent<InputField>() != null || o.GetComponent<Call_OnTouch>() != null)
                 listing.Add(o);
         }

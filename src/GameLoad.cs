@@ -18,7 +18,7 @@ public class GameLoad : MonoBehaviour
     #region Field
 
     /// <summary>
-    /// Static, so it keeps its value across scene loads; Set clears it before reloading.
+    /// Static, so Awake clears it for each new game before EnemyLoad waits on it.
     /// </summary>
     private static bool GameData_Loaded = false;
     #endregion Field
@@ -39,6 +39,11 @@ public class GameLoad : MonoBehaviour
     #endregion property
 
     #region unity method
+
+    void Awake()
+    {
+        GameData_Loaded = false;
+    }
 
     void Start()
     {

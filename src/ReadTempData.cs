@@ -324,6 +324,7 @@ public class ReadTempData : MonoBehaviour
                         {
                             continue;
                         }
+                        enemy = new EnemyData(enemy);
                     }
                     else if (line.StartsWith("状態:"))
                     {
