@@ -51,4 +51,13 @@ public static class Make
         foreach (UnityAction a in onClick) b.onClick.AddListener(a);
         return b;
     }
+
+    // A button that plays the click sound (SEObject) first, then runs its listeners.
+    public static Button SoundButton(string name, Transform parent, string label, params UnityAction[] onClick)
+    {
+        Button b = Button(name, parent, label);
+        b.onClick.AddListener(Add<SEObject>(b.gameObject, "type", SystemSE.SE_TYPE.TAPPED_SMALL).play);
+        foreach (UnityAction a in onClick) b.onClick.AddListener(a);
+        return b;
+    }
 }

@@ -83,12 +83,12 @@ public static partial class Scenes
         foreach (TouchAnnounce.announceMode mode in System.Enum.GetValues(typeof(TouchAnnounce.announceMode)))
             Make.Add<TouchAnnounce>(Make.Image("タッチ案内_" + mode, guide.transform).gameObject, "mode", mode);
 
-        Button skip = ClickButton("スキップ", null, "準備をおわる");
+        Button skip = Make.SoundButton("スキップ", null, "準備をおわる");
         skip.onClick.AddListener(Make.Add<ForceChangePhase>(skip.gameObject, "GSC", system, "obj", skip.gameObject).OnTouched);
 
         GameObject pauseDialog = Make.Obj("ポーズ画面");
         Make.Text("ポーズ中", pauseDialog.transform, "ポーズ中 (もう一度ポーズで再開)");
-        Button pauseButton = ClickButton("ポーズ", null, "ポーズ", pause.PauseToggle);
+        Button pauseButton = Make.SoundButton("ポーズ", null, "ポーズ", pause.PauseToggle);
         pauseButton.onClick.AddListener(Make.Add<DisplayInfo_OnGame>(pauseButton.gameObject, "displayObject", pauseDialog,
             "defaultActivate", false, "NotActivePhase", Phase.END).OnTouchedOnGame);
 
@@ -130,13 +130,13 @@ public static partial class Scenes
         GameObject success = Make.Obj("成功", result.transform);
         Make.Text("成功メッセージ", success.transform, "クリア! 先生に見つからなかった!");
         GettingReward reward = Make.Add<GettingReward>(success, "Banner", banner, "Parent", Make.Obj("獲得した報酬", success.transform).transform);
-        Button next = ClickButton("次のステージ", success.transform, "次のステージ");
+        Button next = Make.SoundButton("次のステージ", success.transform, "次のステージ");
         SceneMove_SetStage nextStage = Make.Add<SceneMove_SetStage>(next.gameObject, "scenename", "StageInfo");
         next.onClick.AddListener(() => nextStage.OnSceneMove_SetIncliment(1));
         ResultButtons(success.transform);
         GameObject failure = Make.Obj("失敗", result.transform);
         Make.Text("失敗メッセージ", failure.transform, "ゲームオーバー");
-        Button rewardButton = ClickButton("動画でタイマー", failure.transform, "動画を見てタイマーをもらう");
+        Button rewardButton = Make.SoundButton("動画でタイマー", failure.transform, "動画を見てタイマーをもらう");
         GameObject overReward = Make.Obj("もらったタイマー", failure.transform);
         GettingReward_OnGameOver rewardOnOver = Make.Add<GettingReward_OnGameOver>(failure, "Banner", banner,
             "Parent_ForCheat", Make.Obj("タイマー一覧", overReward.transform).transform, "panel", overReward);
@@ -152,9 +152,9 @@ public static partial class Scenes
         GameObject reviewDialog = Make.Obj("レビューのお願い");
         ToReview review = Make.Add<ToReview>(Make.Obj("レビュー"), "needForReview", 3, "ReviewDialog", reviewDialog);
         Make.Text("レビュー文", reviewDialog.transform, "よかったら評価してね!");
-        ClickButton("評価する", reviewDialog.transform, "評価する", review.OpenURL);
-        ClickButton("あとで", reviewDialog.transform, "あとで", review.OnLater);
-        ClickButton("評価しない", reviewDialog.transform, "今後表示しない", review.OnDenied);
+        Make.SoundButton("評価する", reviewDialog.transform, "評価する", review.OpenURL);
+        Make.SoundButton("あとで", reviewDialog.transform, "あとで", review.OnLater);
+        Make.SoundButton("評価しない", reviewDialog.transform, "今後表示しない", review.OnDenied);
 
         Make.Obj("AdfurikunMovieRewardUtility").AddComponent<AdfurikunMovieRewardUtility>();
         Make.Add<RewardVideoManager>(Make.Obj("リワード広告"));
@@ -162,7 +162,7 @@ public static partial class Scenes
         Make.Add<InterstitialManager>(Make.Obj("インタースティシャル広告"));
         Make.Add<ShowBannar>(Make.Obj("バナー広告"));
 
-        ClickButton("強制配置", null, "ForceSet", system.ForceSet);
+        Make.SoundButton("強制配置", null, "ForceSet", system.ForceSet);
 
         GameObject mask = Make.Obj("ロード画面");
         ChangeColor_Image maskColor = Make.Add<ChangeColor_Image>(mask, "image", mask.AddComponent<Image>(),
@@ -176,22 +176,13 @@ public static partial class Scenes
         // Retry, stage select and share, under either result.
         void ResultButtons(Transform panel)
         {
-            Button retry = ClickButton("もう一度", panel, "もう一度");
+            Button retry = Make.SoundButton("もう一度", panel, "もう一度");
             retry.onClick.AddListener(Make.Add<SceneMove_DeleteTemp>(retry.gameObject, "scenename", "Game", "deleter", deleter).Deleteing_OnSceneMove);
-            Button select = ClickButton("ステージ選択", panel, "ステージ選択");
+            Button select = Make.SoundButton("ステージ選択", panel, "ステージ選択");
             select.onClick.AddListener(Make.Add<SceneMove>(select.gameObject, "scenename", "StageSelect").OnSceneMove);
-            Button share = ClickButton("シェア", panel, "結果をシェア");
+            Button share = Make.SoundButton("シェア", panel, "結果をシェア");
             share.onClick.AddListener(Make.Add<ShareButton>(share.gameObject).Share_Result);
         }
-    }
-
-    // A button with the click sound first.
-    static Button ClickButton(string name, Transform parent, string label, params UnityAction[] onClick)
-    {
-        Button b = Make.Button(name, parent, label);
-        b.onClick.AddListener(Make.Add<SEObject>(b.gameObject, "type", SystemSE.SE_TYPE.TAPPED_LARGE).play);
-        foreach (UnityAction a in onClick) b.onClick.AddListener(a);
-        return b;
     }
 
     // A timer text that turns red near the end.

@@ -51,20 +51,20 @@ public static partial class Scenes
         GameObject rewardPanel = Make.Obj("報酬パネル", code.transform);
         DisplayInfo codeInfo = Make.Add<DisplayInfo>(code, "displayObject", codeDialog, "defaultActivate", false);
         DisplayInfo rewardInfo = Make.Add<DisplayInfo>(code, "displayObject", rewardPanel, "defaultActivate", false);
-        Button codeButton = MenuButton("コード入力", code.transform, "コード入力", codeInfo.OnTouched, privilege.ResetText);
+        Button codeButton = Make.SoundButton("コード入力", code.transform, "コード入力", codeInfo.OnTouched, privilege.ResetText);
         InputField input = Make.Obj("コード欄", codeDialog.transform).AddComponent<InputField>();
-        MenuButton("決定", codeDialog.transform, "決定", privilege.OnCheck);
+        Make.SoundButton("決定", codeDialog.transform, "決定", privilege.OnCheck);
         Text result = Make.Text("結果", codeDialog.transform);
-        MenuButton("閉じる", codeDialog.transform, "閉じる", codeInfo.OnTouched);
+        Make.SoundButton("閉じる", codeDialog.transform, "閉じる", codeInfo.OnTouched);
         Make.Text("報酬見出し", rewardPanel.transform, "報酬を獲得しました！");
         GameObject bannerList = Make.Obj("報酬一覧", rewardPanel.transform);
-        MenuButton("OK", rewardPanel.transform, "OK", rewardInfo.OnTouched);
+        Make.SoundButton("OK", rewardPanel.transform, "OK", rewardInfo.OnTouched);
         Make.Set(rewards, "Banner", RewardBannerPrefab(), "Parent", bannerList.transform);
         Make.Set(privilege, "input", input, "input_Result", result, "rewardGetter", rewards, "panel", rewardPanel,
             "errorSE", errorSE, "Button", codeButton.gameObject);
 
         GameObject howTo = Make.Obj("遊び方");
-        Button howToButton = MenuButton("遊び方ボタン", howTo.transform, "遊び方");
+        Button howToButton = Make.SoundButton("遊び方ボタン", howTo.transform, "遊び方");
         GameObject howToDialog = Make.Obj("遊び方ダイアログ", howTo.transform);
         DisplayInfo_FirstPlay howToInfo = Make.Add<DisplayInfo_FirstPlay>(howTo, "displayObject", howToDialog, "defaultActivate", false);
         GameObject rules = Make.Obj("ルール", howToDialog.transform);
@@ -73,9 +73,9 @@ public static partial class Scenes
         Make.Add<AllItemDescription>(items, "prfb", ItemDescriptionPrefab(), "parent", items.transform);
         SwapUI pages = Make.Add<SwapUI>(howToDialog, "shower", new List<GameObject> { rules, items }, "Count", 0,
             "text", Make.Text("ページ", howToDialog.transform));
-        MenuButton("前へ", howToDialog.transform, "前へ", pages.OnBack);
-        MenuButton("次へ", howToDialog.transform, "次へ", pages.OnForWard);
-        MenuButton("閉じる", howToDialog.transform, "閉じる", howToInfo.OnTouched);
+        Make.SoundButton("前へ", howToDialog.transform, "前へ", pages.OnBack);
+        Make.SoundButton("次へ", howToDialog.transform, "次へ", pages.OnForWard);
+        Make.SoundButton("閉じる", howToDialog.transform, "閉じる", howToInfo.OnTouched);
         howToButton.onClick.AddListener(pages.OnReset);
         howToButton.onClick.AddListener(howToInfo.OnTouched);
 
@@ -92,8 +92,8 @@ public static partial class Scenes
         GameObject count = Make.Obj("人数");
         CharacterListShower shower = Make.Add<CharacterListShower>(count);
         SEObject errorSE = Make.Add<SEObject>(count, "type", SystemSE.SE_TYPE.ERROR);
-        Button one = MenuButton("ひとり", count.transform, "ひとり", () => shower.OnButtonTouched(1));
-        Button two = MenuButton("ふたり", count.transform, "ふたり", () => shower.OnButtonTouched(2));
+        Button one = Make.SoundButton("ひとり", count.transform, "ひとり", () => shower.OnButtonTouched(1));
+        Button two = Make.SoundButton("ふたり", count.transform, "ふたり", () => shower.OnButtonTouched(2));
         Text error = Make.Text("エラー", count.transform, "ふたりで遊ぶには、キャラクターを2人以上解放してください。");
 
         GameObject select = Make.Obj("キャラ選択");
@@ -208,19 +208,10 @@ public static partial class Scenes
         return p;
     }
 
-    // A button that plays the click sound, then runs its listeners.
-    static Button MenuButton(string name, Transform parent, string label, params UnityAction[] onClick)
-    {
-        Button b = Make.Button(name, parent, label);
-        b.onClick.AddListener(Make.Add<SEObject>(b.gameObject, "type", SystemSE.SE_TYPE.TAPPED_SMALL).play);
-        foreach (UnityAction a in onClick) b.onClick.AddListener(a);
-        return b;
-    }
-
     // A button carrying the script it calls.
     static T ScriptButton<T>(string name, Transform parent, string label, Func<T, UnityAction> onClick, params object[] fields) where T : Component
     {
-        Button b = MenuButton(name, parent, label);
+        Button b = Make.SoundButton(name, parent, label);
         T script = Make.Add<T>(b.gameObject, fields);
         b.onClick.AddListener(onClick(script));
         return script;

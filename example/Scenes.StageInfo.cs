@@ -39,12 +39,12 @@ public static partial class Scenes
         Make.Add<CheatItemCount>(timer, "displayer", Make.Text("タイマー所持数", timer.transform), "type", CHEAT_TYPE.TIMER);
 
         DeleteTempData deleter = Make.Add<DeleteTempData>(Make.Obj("一時データ削除"));
-        Button start = ClickButton("スタート", null, "スタート");
+        Button start = Make.SoundButton("スタート", null, "スタート");
         start.onClick.AddListener(Make.Add<SceneMove_DeleteTemp>(start.gameObject, "scenename", "Game", "deleter", deleter).Deleteing_OnSceneMove);
-        Button next = ClickButton("次のステージ", null, "次のステージ");
+        Button next = Make.SoundButton("次のステージ", null, "次のステージ");
         SceneMove_SetStage setStage = Make.Add<SceneMove_SetStage>(next.gameObject, "scenename", "StageInfo");
         next.onClick.AddListener(() => setStage.OnSceneMove_SetIncliment(1));
-        Button back = ClickButton("もどる", null, "もどる");
+        Button back = Make.SoundButton("もどる", null, "もどる");
         back.onClick.AddListener(Make.Add<SceneMove>(back.gameObject, "scenename", "StageSelect").OnSceneMove);
     }
 }
