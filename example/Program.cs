@@ -91,12 +91,26 @@ public static class Program
             string label = o.name;
             Text text = Label(o.transform);
             if (text != null && !string.IsNullOrEmpty(text.text)) label += " \"" + text.text + "\"";
+            else if (Picture(o.transform) != null) label += " <" + Picture(o.transform).name + ">";
             if (o.GetComponent<Call_OnTouch>() != null) label += " at (" + o.transform.position.x + "," + o.transform.position.z + ")";
             Button button = o.GetComponent<Button>();
             if (button != null && !button.interactable) label += " (off)";
             sb.AppendLine("[" + (i + 1) + "] " + label);
         }
         return sb.ToString();
+    }
+
+    // What a button without a label shows: the picture on it or on a child.
+    static Sprite Picture(Transform t)
+    {
+        Image image = t.GetComponent<Image>();
+        if (image != null && image.sprite != null) return image.sprite;
+        foreach (Transform child in t)
+        {
+            image = child.GetComponent<Image>();
+            if (image != null && image.sprite != null) return image.sprite;
+        }
+        return null;
     }
 
     static Text Label(Transform t)
