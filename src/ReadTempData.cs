@@ -261,6 +261,7 @@ public class ReadTempData : MonoBehaviour
                             {
                                 if (TryParse.Item_TryParse_OnString(itemProperty[0], out item))
                                 {
+                                    item = new ItemData(item);
                                     item.number = itemArrayNumber;
                                     string[] vec = itemProperty[1].Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
                                     if (vec.Length == 3)
