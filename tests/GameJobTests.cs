@@ -13,9 +13,6 @@ public class GameJobTests
 {
     const string Review = "レビュー文: よかったら評価してね!";
 
-    // The one scene object's component of that type (fails on none or several).
-    static T Find<T>() where T : Component =>
-        Assert.Single(Host.SceneObjects().Select(o => o.GetComponent<T>()), c => c != null);
     static List<EnemyDataObject> Teachers() =>
         Host.SceneObjects().Select(o => o.GetComponent<EnemyDataObject>()).Where(e => e != null).ToList();
     static string SaveFile(string name) => File.ReadAllText(Path.Combine(Fresh.SaveDir, name));
@@ -64,15 +61,6 @@ public class GameJobTests
         TapAt("隠れ場所(Clone)", 5, 4);
         Play.Tap("スキップ");
         WaitFor("ガイド文: 先生を追い返した!!", 25);
-    }
-
-    static string Printed(Action act)
-    {
-        TextWriter was = Console.Out;
-        var into = new StringWriter();
-        Console.SetOut(into);
-        try { act(); } finally { Console.SetOut(was); }
-        return into.ToString();
     }
 
     [Fact]
@@ -138,7 +126,7 @@ public class GameJobTests
         Play.Start();
         ToGame();
         TapAt("隠れ場所(Clone)", 5, 4);
-        GameSystemController system = Find<GameSystemController>();
+        GameSystemController system = Play.Find<GameSystemController>();
         Play.Tap("ポーズ");
         float prepare = system.preparetionTime;
         Play.Do("wait 1");
@@ -278,7 +266,7 @@ public class GameJobTests
 
         Play.Start();
         Assert.True(LoseGames(3));
-        string printed = Printed(() => Play.Tap("評価する"));
+        string printed = Play.Printed(() => Play.Tap("評価する"));
         Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.game", printed);
         Assert.False(Play.Shows(Review));
     }
@@ -289,7 +277,7 @@ public class GameJobTests
         Play.Start();
         ToGame();
         Lose();
-        string printed = Printed(() => Play.Tap("シェア"));
+        string printed = Play.Printed(() => Play.Tap("シェア"));
         Assert.Contains("Share: 【先生、来ないで！】", printed);
         Assert.Contains("チュートリアル Lv1で、ハナは先生に見つかってしまった!", printed);
     }
@@ -311,23 +299,23 @@ public class GameJobTests
     public void SoundsFollowTheButtonsTheTeachersTrapAndOneBgmAcrossScenes()
     {
         Play.Start();
-        MusicPlay bgm = Find<MusicPlay>();
-        SystemSE se = Find<SystemSE>();
+        MusicPlay bgm = Play.Find<MusicPlay>();
+        SystemSE se = Play.Find<SystemSE>();
         AudioSource click = se.GetComponent<AudioSource>();
         Assert.False(click.isPlaying);
         Play.Tap("スタート");
         Assert.True(click.isPlaying && click.clip.name == "tapped_small");
         Play.Tap("戻る");
         Assert.Contains("== Title ==", Play.Screen);
-        Assert.Same(bgm, Find<MusicPlay>());
-        Assert.Same(se, Find<SystemSE>());
+        Assert.Same(bgm, Play.Find<MusicPlay>());
+        Assert.Same(se, Play.Find<SystemSE>());
 
         ToGame();
         Assert.Equal("tapped_small", click.clip.name);
         TapAt("隠れ場所(Clone)", 5, 4);
         Play.Tap("アイテム(Clone)", 2);
         TapAt("ベッド(Clone)", 1, 1);
-        AudioSource loop = (AudioSource)typeof(EnemyController).GetField("source_TRAP_DAMAGE", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Find<EnemyController>());
+        AudioSource loop = (AudioSource)typeof(EnemyController).GetField("source_TRAP_DAMAGE", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Play.Find<EnemyController>());
         EnemyDataObject teacher = Teachers()[0];
         Play.Tap("スキップ");
         var heard = new List<(bool onTrap, bool playing)>();

@@ -177,12 +177,7 @@ public class MenuJobTests
     public void ShareFromTheTitleCarriesThePlayCountAndTheStoreUrl()
     {
         StartWithSave("プレイ回数:7");
-        StringWriter output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        try { Play.Tap("シェア"); }
-        finally { Console.SetOut(console); }
-        string shared = output.ToString();
+        string shared = Play.Printed(() => Play.Tap("シェア"));
         Assert.Contains("Share: 【先生、来ないで！】", shared);
         Assert.Contains("現在7回プレイ中!", shared);
         Assert.Contains("https://play.google.com/store/apps/details?id=com.example.game", shared);

@@ -1,5 +1,6 @@
 // Plays the program as a user does: the start command's scenes, typed commands and the printed screen.
 using System;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -36,5 +37,21 @@ public static class Play
     public static bool Shows(string line)
     {
         return Screen.Split('\n').Any(l => l.TrimEnd('\r') == line);
+    }
+
+    // The one scene object's component of that type (fails on none or several).
+    public static T Find<T>() where T : Component
+    {
+        return Assert.Single(Host.SceneObjects().Select(o => o.GetComponent<T>()), c => c != null);
+    }
+
+    // What the program prints to standard output while it acts (the share sheet, opened URLs).
+    public static string Printed(Action act)
+    {
+        TextWriter was = Console.Out;
+        var into = new StringWriter();
+        Console.SetOut(into);
+        try { act(); } finally { Console.SetOut(was); }
+        return into.ToString();
     }
 }
