@@ -14,8 +14,7 @@ public static class Program
     public static void Main()
     {
         Scenes.Register();
-        SceneManager.LoadNow("Title");
-        Host.RunSeconds(0.5f);
+        Start();
         Console.Write(Screen());
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
@@ -27,16 +26,26 @@ public static class Program
         }
     }
 
+    // Loads the title and runs frames until its loads are done and its buttons show.
+    public static void Start()
+    {
+        SceneManager.LoadNow("Title");
+        do Host.Frame(); while (GameObject.Find("スタート") == null);
+        Host.RunSeconds(0.5f);
+    }
+
     // Runs one command; returns what is refused, or null.
     public static string Command(string line)
     {
         string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
         if (parts.Length == 0) return null;
         int n;
+        float seconds;
         switch (parts[0])
         {
             case "wait":
-                Host.RunSeconds(float.Parse(parts[1], CultureInfo.InvariantCulture));
+                if (parts.Length < 2 || !float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) goto default;
+                Host.RunSeconds(seconds);
                 return null;
             case "tap":
                 if (parts.Length < 2 || !int.TryParse(parts[1], out n) || n < 1 || n > listing.Count) return "no such thing";

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class MenuJobTests
@@ -19,8 +18,7 @@ public class MenuJobTests
         Fresh.Start();
         Directory.CreateDirectory(Fresh.SaveDir);
         File.WriteAllLines(SaveFile, new[] { "SAVED AT : 0:00:00" }.Concat(lines).Append("セーブデータend"));
-        SceneManager.LoadNow("Title");
-        Play.Do("wait 1");
+        Play.Title();
     }
 
     // A new start of the program that keeps the save folder of the last one.
@@ -31,8 +29,7 @@ public class MenuJobTests
         Fresh.SaveDir = dir;
         Environment.SetEnvironmentVariable("HIDE_PERSISTENT_DATA_PATH", dir);
         Environment.SetEnvironmentVariable("HIDE_TEMPORARY_CACHE_PATH", Path.Combine(dir, "cache"));
-        SceneManager.LoadNow("Title");
-        Play.Do("wait 1");
+        Play.Title();
     }
 
     static string[] Cleared(string stage, string point)

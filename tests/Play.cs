@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public static class Play
@@ -14,8 +13,14 @@ public static class Play
     public static void Start()
     {
         Fresh.Start();
-        SceneManager.LoadNow("Title");
-        Do("wait 1");
+        Title();
+    }
+
+    // The start command's first screen.
+    public static void Title()
+    {
+        Program.Start();
+        Screen = Program.Screen();
     }
 
     public static void Do(string command)
