@@ -48,8 +48,7 @@ public class CheatItemObject : MonoBehaviour {
 		SE.Play();
 		//整数型でチカチカさせない(時間処理は少数だから、切り上げで)
 		int time = Mathf.CeilToInt(item.time);
-		// Non-TIMER types lose only declineTime per frame, so with a decline of 0 their time never
-		// falls and the loop runs until the phase leaves ACTION.
+		// Non-TIMER types lose only declineTime per frame, so RESPAWN's 1 second lasts one frame.
 		Displayer.SetActive(true);
 		while (0 < item.time)
         {

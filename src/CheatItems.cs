@@ -85,9 +85,6 @@ public class CheatItem{
 		time = activetime;
 		declineTime = declinetime;
 		isUsed = false;
-		// This overwrites the decline passed in, so every item made here starts with declineTime
-		// 0, including RESPAWN's 1.
-		declineTime = 0;
 	}
 	//アイテム効果リセット
 	public void Reset() {

@@ -7,6 +7,7 @@ public class CheatTick : MonoBehaviour
 
     public void Play()
     {
+        source.loop = true;
         if (!source.isPlaying)
         {
             source.Play();

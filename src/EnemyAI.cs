@@ -144,9 +144,7 @@ public class EnemyAI : EnemyRouteSet
 			enemy.Data.GoalTag = string.Empty;
 		}
 
-		// cheatItem is dereferenced here even though Awake leaves it null when no CHEAT object
-		// exists.
-		if (Pause.IsPaused() || cheatItem.isActive)
+		if (Pause.IsPaused() || (null != cheatItem && cheatItem.isActive))
 		{
 			return;
 		}
@@ -186,7 +184,7 @@ public class EnemyAI : EnemyRouteSet
 			{
 				// Close is reached only when the path end is within 0.2, the goal within 0.87 and
 				// no WALL lies between them; any failure keeps walking.
-				if (0.2f <= Vector3.Distance(transform.localPosition, enemy.path.corners[enemy.path.corners.Length - 1]))
+				if (0 == enemy.path.corners.Length || 0.2f <= Vector3.Distance(transform.localPosition, enemy.path.corners[enemy.path.corners.Length - 1]))
 				{
 					NotClose();
 				}
@@ -329,7 +327,7 @@ public class EnemyAI : EnemyRouteSet
 						}
 						else
 						{
-							if (!cheatItem.isActive && !Pause.IsPaused())
+							if ((null == cheatItem || !cheatItem.isActive) && !Pause.IsPaused())
 								enemy.Data.ActionTime += Time.deltaTime;
 						}
 					}
@@ -444,7 +442,7 @@ public class EnemyAI : EnemyRouteSet
 	{
 		if (ACTION_INTERVAL > enemy.Data.ActionTime)
 		{
-			if (!cheatItem.isActive && !Pause.IsPaused())
+			if ((null == cheatItem || !cheatItem.isActive) && !Pause.IsPaused())
 				enemy.Data.ActionTime += Time.deltaTime;
 			return false;
 		}

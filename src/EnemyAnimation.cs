@@ -153,7 +153,7 @@ public class EnemyAnimation : MonoBehaviour
 						Toggled = false;
 					}
 				}
-				else
+				else if( EndNumber > imgNumber )
 				{
 					imgNumber++;
 					if( EndNumber == imgNumber )

@@ -89,7 +89,7 @@ public class EnemyController : MonoBehaviour
 						SpawnValue.Add(ran);
 						spawnMap.Add(EnemyData.AI, SpawnValue);
 					}
-					obj.transform.position = enterObject[ran].transform.localPosition;
+					obj.transform.localPosition = enterObject[ran].transform.localPosition;
 					break;
 				case EnemyData.SPAWN_TYPE.FAR:
 				        GameObject TEMP = GetSpawn_Far( obj );

@@ -78,6 +78,7 @@ public class EnemyLoad : MonoBehaviour
                 MakeObjectEnemy(enemyList[i]);
             }
             enemyMade = true;
+            madeEnemies = true;
             yield return null;
         }
     }

@@ -133,8 +133,7 @@ public class EnemyRouteSet : MonoBehaviour
         }
 
         // If the saved goal is not found, Get_Path_Near gets an empty list and returns null, and
-        // Set still runs with a null OutObject; the later branch of Set that reads goal.transform
-        // would then fail.
+        // Set clears the goal, so the next frame searches for a new one.
         OutObject = Get_Path_Near(objList);
 
         Set();
@@ -572,7 +571,7 @@ public class EnemyRouteSet : MonoBehaviour
         else
             enemy.Data.GoalTag = string.Empty;
 
-        enemy.Data.Goal = OutPosition;
+        enemy.Data.Goal = (null != OutObject) ? OutPosition : Const.NULL_VECTOR;
 
         enemy.path = OutPath;
         agent.path = OutPath;
@@ -592,7 +591,7 @@ public class EnemyRouteSet : MonoBehaviour
         // path has no corners.
         if (null != enemy.path && 0 < enemy.path.corners.Length)
             Corner_Distance = Vector3.Distance(enemy.path.corners[0], this.transform.localPosition);
-        else
+        else if (null != enemy.goal)
             Corner_Distance = Vector3.Distance(enemy.goal.transform.localPosition, this.transform.localPosition);
     }
 

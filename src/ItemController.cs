@@ -138,10 +138,12 @@ public class ItemController : MonoBehaviour {
             item.Position = obj.transform.localPosition;
 
 
-            // Always uses the trap materials, even when swapping walls.
             obj.GetComponent<ItemObject>().item = item;
             // トラップに関してはマテリアルを変える
-            SetMaterial_Traps(item.type, ref obj);
+            if ("ATTACHABLEWALL" == obj.tag)
+                SetMaterial_Walls(item.type, ref obj);
+            else
+                SetMaterial_Traps(item.type, ref obj);
             // 効果音再生
             SE.Play(GameSE_Item.SE_TYPE.SET_ITEM);
         }

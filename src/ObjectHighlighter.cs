@@ -176,16 +176,20 @@ public class ObjectHighlighter : MonoBehaviour {
 					rendererObj.material.color = colorChanger.DefaultColor;
 				}
 			}
+			// 違うフェイズだったら
+			else {
+				rendererObj.material.color = colorChanger.DefaultColor;
+			}
 			
 			yield return null;
 		}
 	}
 	
 	/// <summary>
-	/// Repaints every frame so other colour changes are overridden.
+	/// Repaints every frame while staticActivate holds, so other colour changes are overridden.
 	/// </summary>
 	IEnumerator StaticActivated () {
-		while ( true ) {
+		while ( staticActivate ) {
 			if ( null != colorChanger ) { rendererObj.material.color = colorChanger.ResultColor; }
 			yield return null;
 		}
@@ -197,8 +201,7 @@ public class ObjectHighlighter : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Earlier static coroutines keep running; the false case only paints once, so an earlier
-	/// StaticActivated loop would keep repainting.
+	/// The false case paints once; an earlier StaticActivated loop ends when it sees the flag off.
 	/// </summary>
 	public	void	SetStaticActive ( bool value ) {
 		

@@ -43,7 +43,8 @@ public class OnTouchedAction : MonoBehaviour
         }
         else if ("ATTACHABLEWALL" == hitObj.tag)
         {
-            // Unlike the BED branch, activeItemButton is used here without a null check.
+            if (null == ItemSelectController.activeItemButton)
+                return;
             IC.Set_Wall(ItemSelectController.activeItemButton.item, hitObj);
         }
         else if ("TRAP" == hitObj.tag)
