@@ -54,8 +54,7 @@ public class AllItemDescription : MonoBehaviour {
             GameObject obj = Instantiate(prfb);
             obj.GetComponent<RectTransform>().SetParent(Parent);
             obj.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
-            // An all-zero quaternion, not Quaternion.identity.
-            obj.GetComponent<RectTransform>().rotation = new Quaternion(0, 0, 0, 0);
+            obj.GetComponent<RectTransform>().rotation = new Quaternion(0, 0, 0, 1);
 
             // アイテム説明用のオブジェクトにそのアイテムの情報を渡す
             obj.GetComponent<ItemObject>().item = itemList[i];

@@ -54,9 +54,12 @@ public class ChangeText_ClearedCount : MonoBehaviour
         // The counting coroutine yields its result as its last value, so Current holds the target
         // count once it has finished.
         int maxlength = (int)getnumber.Current;
-        // This path has no cap, so the shown cleared count can be greater than the total read from
-        // the file.
+        // Capped at the target count, as in SetData.
         cleared_targets = ClearedPointLength(stage);
+        if (cleared_targets > maxlength)
+        {
+            cleared_targets = maxlength;
+        }
         //テキストを変更する
         How_Cleared_Text.text = ClearedCountText(cleared_targets, maxlength);
 

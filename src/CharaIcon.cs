@@ -23,8 +23,8 @@ public class CharaIcon : MonoBehaviour {
 
 	void Update()
 	{
-		// Requires data to be set before the first Update.
-		selected = -1 < SelectedData.IndexOf_Chara(data.Name);
+		// An icon without data is never selected.
+		selected = null != data && -1 < SelectedData.IndexOf_Chara(data.Name);
 		colorChange.isHighlight = selected;
 	}
 

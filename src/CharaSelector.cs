@@ -19,6 +19,7 @@ public class CharaSelector : MonoBehaviour {
 
 	void Update()
 	{
+		if (null == icon.data) return;
 		int i = SelectedData.IndexOf_Chara(icon.data.Name);
 		// A character already taken by another slot cannot be picked again; once disabled the
 		// button is never re-enabled here.

@@ -43,7 +43,7 @@ public class CharacterSelect : MonoBehaviour
     internal static void SetIndex(int i)
     {
         int dif = i - (SelectedData.Characters.Count - 1);
-        if(1 < dif) { SelectIndex = i - dif; }
+        if(1 < dif) { SelectIndex = i - dif + 1; }
         else { SelectIndex = i; }
     }
 }

@@ -15,6 +15,7 @@ public static class FileLoad_FromStreaming {
         // An error during loading returns null; an error after isDone is not checked.
         while (false == www.isDone) {
             if (false == String.IsNullOrEmpty(www.error)) {
+                www.Dispose();
                 return null;
             }
         }
@@ -39,6 +40,7 @@ public static class FileLoad_FromStreaming {
         WWW www = new WWW(filePath);
         while (false == www.isDone) {
             if (false == String.IsNullOrEmpty(www.error)) {
+                www.Dispose();
                 return null;
             }
         }

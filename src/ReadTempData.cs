@@ -56,7 +56,7 @@ public class ReadTempData : MonoBehaviour
         //nullの場合は、まず初期化する
         if (TempData.Data == null)
         {
-            TempData.Data.Initialize();
+            TempData.Data = new TempDataBody();
         }
 
         // TempDataLoaded was set to false above, so the file is read every time this path is

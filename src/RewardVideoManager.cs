@@ -55,6 +55,9 @@ public class RewardVideoManager : MonoBehaviour
 		if (IsLoaded ()) {
 			// 再生する
 			AdManDic[AdSelect].Play ();
+		} else {
+			finCallback = null;
+			fin(false);
 		}
 	}
 

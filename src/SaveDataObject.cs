@@ -143,8 +143,7 @@ public class SaveDataObject : MonoBehaviour
         }
     }
     /// <summary>
-    /// Creates an empty SaveData for a stage with no entry. An existing key with a null value also
-    /// passes the check, and Add then throws ArgumentException because the key is already present.
+    /// Creates an empty SaveData for a stage with no entry or a null entry.
     /// </summary>
     private static void MakeBasement(StageData stage)
     {
@@ -153,19 +152,19 @@ public class SaveDataObject : MonoBehaviour
             case STAGE_TYPE.TUTORIAL:
                 if (!SaveData_Tutotial.ContainsKey(stage.Number) || SaveData_Tutotial[stage.Number] == null)
                 {
-                    SaveData_Tutotial.Add(stage.Number, new SaveData());
+                    SaveData_Tutotial[stage.Number] = new SaveData();
                 }
                 break;
             case STAGE_TYPE.STANDARD:
                 if (!SaveData_Standard.ContainsKey(stage.Number) || SaveData_Standard[stage.Number] == null)
                 {
-                    SaveData_Standard.Add(stage.Number, new SaveData());
+                    SaveData_Standard[stage.Number] = new SaveData();
                 }
                 break;
             case STAGE_TYPE.ADVANCED:
                 if (!SaveData_Advanced.ContainsKey(stage.Number) || SaveData_Advanced[stage.Number] == null)
                 {
-                    SaveData_Advanced.Add(stage.Number, new SaveData());
+                    SaveData_Advanced[stage.Number] = new SaveData();
                 }
                 break;
             default: break;

@@ -26,4 +26,8 @@ public class ShowBannar : MonoBehaviour {
 		// Load the banner with the request.
 		if(!Debug.isDebugBuild) bannerView.LoadAd(request);
 	}
+
+	void OnDestroy () {
+		if (null != bannerView) bannerView.Destroy();
+	}
 }

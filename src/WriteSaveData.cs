@@ -69,9 +69,8 @@ public class WriteSaveData : MonoBehaviour
         {
             if (stageData.Value == null)
             {
-                // Stops the whole section at the first null stage, not just that one stage, so
-                // later stages of this type are left out of the file.
-                return;
+                // Only that stage is left out of the file.
+                continue;
             }
             // The key is zero-padded to two digits, so stage 3 is written as "_03".
             SB.AppendLine("ステージ名:" + type + "_" + stageData.Key.ToString("00"));

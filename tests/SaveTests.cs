@@ -28,6 +28,8 @@ public class SaveTests
         SaveDataObject.usedCode.Add("CODE");
         SelectedData.Stage = new StageData(STAGE_TYPE.STANDARD, 3);
         SelectedData.Characters = new List<CHARACTER.CharacterData> { CHARACTER.CharacterLoader.ReadFile("akari") };
+        // A null stage entry is left out of the file, and the stages after it are kept.
+        SaveDataObject.Get_Dictionary_Stage(STAGE_TYPE.STANDARD)[1] = null;
         WriteSaveData.Write(false, new Vector3(2, 0, 5));
         WriteSaveData.Write(true, new Vector3(4, 0, 1));
 
@@ -41,6 +43,12 @@ public class SaveTests
         Assert.Equal(new Vector2(2, 5), Assert.Single(stage.ClearedPoint).Get());
         Assert.Equal(new[] { "アカリ" }, stage.ClearedCharacter);
         Assert.Null(SaveDataObject.Get_Stage_Data(new StageData(STAGE_TYPE.STANDARD, 4)));
+        Assert.Null(SaveDataObject.Get_Stage_Data(new StageData(STAGE_TYPE.STANDARD, 1)));
+
+        // A null stage entry takes a clear again.
+        SaveDataObject.Get_Dictionary_Stage(STAGE_TYPE.STANDARD)[1] = null;
+        SaveDataObject.Add_Stage_ClearedPoint(new StageData(STAGE_TYPE.STANDARD, 1), new SaveDataPoint(), SelectedData.Characters);
+        Assert.Single(SaveDataObject.Get_Stage_Data(new StageData(STAGE_TYPE.STANDARD, 1)).ClearedPoint);
     }
 
     [Fact]

@@ -37,6 +37,7 @@ namespace GoogleMobileAds.Api
     {
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
         public void LoadAd(AdRequest request) { }
+        public void Destroy() { }
     }
 
     public class RewardBasedVideoAd
