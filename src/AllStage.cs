@@ -31,9 +31,9 @@ public class AllStage : MonoBehaviour
             TargetNum_STD = new List<int>();
             TargetNum_ADV = new List<int>();
 
-            yield return StartCoroutine(SetTargetNumberToList(STAGE_TYPE.TUTORIAL, 4, TargetNum_TTR));
-            yield return StartCoroutine(SetTargetNumberToList(STAGE_TYPE.STANDARD, 16, TargetNum_STD));
-            yield return StartCoroutine(SetTargetNumberToList(STAGE_TYPE.ADVANCED, 4, TargetNum_ADV));
+            yield return StartCoroutine(SetTargetNumberToList(STAGE_TYPE.TUTORIAL, SystemData.STAGE_LENGTH_TTR, TargetNum_TTR));
+            yield return StartCoroutine(SetTargetNumberToList(STAGE_TYPE.STANDARD, SystemData.STAGE_LENGTH_STD, TargetNum_STD));
+            yield return StartCoroutine(SetTargetNumberToList(STAGE_TYPE.ADVANCED, SystemData.STAGE_LENGTH_ADV, TargetNum_ADV));
         }
         Loaded = true;
         yield break;
@@ -41,11 +41,11 @@ public class AllStage : MonoBehaviour
 
     /// <summary>
     /// Stage numbers start at 1. A negative count is stored as 0, so each list always holds exactly
-    /// num entries.
+    /// stageCount entries.
     /// </summary>
-    private IEnumerator SetTargetNumberToList(STAGE_TYPE type, int num, List<int> list)
+    private IEnumerator SetTargetNumberToList(STAGE_TYPE type, int stageCount, List<int> list)
     {
-        for (int i = 0; num > i; i++)
+        for (int i = 0; stageCount > i; i++)
         {
             var getnumber = Get_StageTargetsNumberFromFile(new StageData(i + 1, type));
             yield return StartCoroutine(getnumber);
@@ -72,17 +72,17 @@ public class AllStage : MonoBehaviour
         strLines = FileLoad_FromStreaming.ReadFile_ReturnList(filePath, ".dat");
         for (int i = 0; strLines.Count > i; i++)
         {
-            if (ReadingFile.Normalize_Check_StartWith(strLines[i], "ステージend", out line))
+            if (ReadingFile.Normalize_Check_StartWith(strLines[i], ConstStr_Stage.END_STAGE, out line))
             {
                 break;
             }
             if (string.IsNullOrEmpty(line)) { continue; }
-            if(line.StartsWith("マップ"))
+            if(line.StartsWith(ConstStr_Stage.MAP))
             {
                 i++;
                 for (; strLines.Count > i; i++)
                 {
-                    if (ReadingFile.Normalize_Check_StartWith(strLines[i], "マップend", out line))
+                    if (ReadingFile.Normalize_Check_StartWith(strLines[i], ConstStr_Stage.END_MAP, out line))
                     {
                         break;
                     }

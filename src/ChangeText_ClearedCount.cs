@@ -113,7 +113,7 @@ public class ChangeText_ClearedCount : MonoBehaviour
         {
             // The normalized line comes back through line, and the branches below test that value
             // rather than the raw file line.
-            if (ReadingFile.Normalize_Check_StartWith(strLines[i], "ステージend", out line))
+            if (ReadingFile.Normalize_Check_StartWith(strLines[i], ConstStr_Stage.END_STAGE, out line))
             {
                 //ステージ終了で抜ける
                 break;
@@ -122,13 +122,13 @@ public class ChangeText_ClearedCount : MonoBehaviour
             {
                 continue;
             }
-            else if (line.StartsWith("マップ"))
+            else if (line.StartsWith(ConstStr_Stage.MAP))
             {
                 //フィールドデータ開始
                 i++;
                 for (; i < strLines.Count; i++)
                 {
-                    if (ReadingFile.Normalize_Check_StartWith(strLines[i], "マップend", out line))
+                    if (ReadingFile.Normalize_Check_StartWith(strLines[i], ConstStr_Stage.END_MAP, out line))
                     {
                         //フィールド終了で抜ける
                         break;

@@ -28,9 +28,9 @@ public class CharacterSelect : MonoBehaviour
         {
             yield return null;
         }
-        foreach (CharacterData i in AllCharacters.charaList)
+        foreach (CharacterData chara in AllCharacters.charaList)
         {
-            nameList.Add(i.FileName);
+            nameList.Add(chara.FileName);
         }
         charaIconMaker.SetSpriteToList(nameList);
         charaIconMaker.MakeInstance_SetData(AllCharacters.charaList);

@@ -44,11 +44,11 @@ public class GettingReward_OnGameOver : MonoBehaviour
 		}
 		//生成処理
 		foreach (RewardItem item in showList) {
-			GameObject obj = Instantiate (Banner) as GameObject;
-			obj.transform.SetParent (Parent);
-			obj.transform.rotation = new Quaternion (0f, 0f, 0f, 0f);
-			obj.transform.localScale = new Vector3 (1f, 1f, 1f);
-			obj.GetComponent<RewardBanner> ().Show (item);
+			GameObject banner = Instantiate (Banner);
+			banner.transform.SetParent (Parent);
+			banner.transform.rotation = new Quaternion (0f, 0f, 0f, 0f);
+			banner.transform.localScale = new Vector3 (1f, 1f, 1f);
+			banner.GetComponent<RewardBanner> ().Show (item);
 		}
 	}
 }

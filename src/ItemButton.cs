@@ -18,9 +18,9 @@ public class ItemButton : ItemObject {
     // Use this for initialization
     void Start () {
         // The selector may be missing; then the button always highlights and ignores taps.
-        var Ob = GameObject.FindGameObjectWithTag("ItemController");
-        if (null != Ob) {
-            selector = Ob.GetComponent<ItemSelectController>();
+        var controllerObject = GameObject.FindGameObjectWithTag("ItemController");
+        if (null != controllerObject) {
+            selector = controllerObject.GetComponent<ItemSelectController>();
         }
     }
 	

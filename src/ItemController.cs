@@ -120,17 +120,17 @@ public class ItemController : MonoBehaviour {
     // 配置済みのオブジェクトがタグ同じ、アイテムのタイプが違う場合は削除する
     internal void ReplaceItem(GameObject obj, ItemData item) {
         // objに保存してあるアイテム情報
-        var ite = obj.GetComponent<ItemObject>().item;
+        var placedItem = obj.GetComponent<ItemObject>().item;
 
         // アイテムのタイプが違うかアイテムが使用中の場合は削除
-        if (ite.spices != item.spices || item.isAlreadyUsed) {
+        if (placedItem.spices != item.spices || item.isAlreadyUsed) {
             // Another type, or an item already in use, clears the slot instead of swapping.
             Remove(obj);
         } else {
             // 配置済み状態を解除
-            ite.isAlreadyUsed = false;
+            placedItem.isAlreadyUsed = false;
             // 空間に無いことを示す
-            ite.Position = Const.NULL_VECTOR;
+            placedItem.Position = Const.NULL_VECTOR;
 
             // 配置済み状態を設定
             item.isAlreadyUsed = true;
@@ -156,10 +156,10 @@ public class ItemController : MonoBehaviour {
             return;
         }
 
-        var ite = obj.GetComponent<ItemObject>().item;
+        var removedItem = obj.GetComponent<ItemObject>().item;
 
-        ite.isAlreadyUsed = false;  // 配置済み状態の解除
-        ite.Position = Const.NULL_VECTOR;   // 空間からの削除
+        removedItem.isAlreadyUsed = false;  // 配置済み状態の解除
+        removedItem.Position = Const.NULL_VECTOR;   // 空間からの削除
 
         if ("TRAP" == obj.tag) {   // トラップは削除
             Vector2 pos = new Vector2(obj.transform.localPosition.x, obj.transform.localPosition.z);
@@ -204,14 +204,14 @@ public class ItemController : MonoBehaviour {
         Destroy(obj.GetComponent<NavMeshSourceTag>()); // 壁しか持ってないので消えるはず 経路探索を有効にするために消す
 
         // Rounded here, unlike Remove, which truncates.
-        int num1 = Mathf.RoundToInt(obj.transform.localPosition.x);
-        int num2 = Mathf.RoundToInt(obj.transform.localPosition.z);
+        int x = Mathf.RoundToInt(obj.transform.localPosition.x);
+        int z = Mathf.RoundToInt(obj.transform.localPosition.z);
         // ステージ配列の整合性を取る
         var item = obj.GetComponent<ItemObject>().item;
         if (null != item) {
             // トラップだった場合は設置可能場所に戻しておく
             if (item.spices == ITEM_SPICES.TRAP) {
-                MGD.MAP.GetPoint(num1, num2).status = POINT_TYPE.BED;
+                MGD.MAP.GetPoint(x, z).status = POINT_TYPE.BED;
             }
         }
 

@@ -50,7 +50,7 @@ public class ItemDescription : MonoBehaviour {
     }
 
     // 画像を設定
-    internal void SetSprite(Sprite texture) {
-        sprite = texture;
+    internal void SetSprite(Sprite newSprite) {
+        sprite = newSprite;
     }
 }

@@ -13,61 +13,59 @@ namespace CHARACTER
         internal static CharacterData ReadFile(string CharacterName)
         {
             CharacterData characterdata = new CharacterData();
-            List<string> filelist = new List<string>();
+            List<string> lines = new List<string>();
             string text = string.Empty;
             string path = "/Text/Character/" + CharacterName;
 
             characterdata.FileName = CharacterName;
             //ファイル群を展開
-            filelist = FileLoad_FromStreaming.ReadFile_ReturnList(path, ".dat");
+            lines = FileLoad_FromStreaming.ReadFile_ReturnList(path, ".dat");
 
-            for (int i = 0; filelist.Count > i; i++) {
+            for (int i = 0; lines.Count > i; i++) {
                 //ファイル終わりでbreak
-                if (ReadingFile.Normalize_Check_StartWith(filelist[i], "キャラクターend", out text))
+                if (ReadingFile.Normalize_Check_StartWith(lines[i], ConstStr_Character.END_CHARACTER, out text))
                     break;
                 //中身がなかったらcontinue
                 if (string.IsNullOrEmpty(text))
                     continue;
                 //名前
-                if (text.StartsWith("名前:")) {
+                if (text.StartsWith(ConstStr_Character.NAME)) {
                     // Replace removes every occurrence of the tag, not only the leading one.
-                    text = text.Replace("名前:", string.Empty);
+                    text = text.Replace(ConstStr_Character.NAME, string.Empty);
                     characterdata.Name = text;
                 }
                 //番号
-                if (text.StartsWith("番号:")) {
-                    text = text.Replace("番号:", string.Empty);
+                if (text.StartsWith(ConstStr_Character.NUMBER)) {
+                    text = text.Replace(ConstStr_Character.NUMBER, string.Empty);
                     // int.Parse throws on a non-numeric value, aborting the whole load.
-                    int number = int.Parse(text);
-                    characterdata.Number = number;
+                    characterdata.Number = int.Parse(text);
                 }
                 //解放ステージ
-                if (text.StartsWith("アンロック:")) {
-                    text = text.Replace("アンロック:", string.Empty);
+                if (text.StartsWith(ConstStr_Character.UNLOCK)) {
+                    text = text.Replace(ConstStr_Character.UNLOCK, string.Empty);
                     string[] data = text.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
 
                     // A malformed unlock line ends reading entirely, so lines after it are lost.
                     if (data.Length != 2)
                         break;
 
-                    StageData temp = new StageData();
+                    StageData unlockStage = new StageData();
                     STAGE_TYPE type;
                     // An unknown stage type leaves Type at its default while Number is still set.
                     if (TryParse.STAGE_TYPE_TryParse(data[0], out type))
-                        temp.Type = type;
-                    int num = int.Parse(data[1]);
-                    temp.Number = num;
+                        unlockStage.Type = type;
+                    unlockStage.Number = int.Parse(data[1]);
 
-                    characterdata.Unlock_Stage = temp;
+                    characterdata.Unlock_Stage = unlockStage;
                 }
                 //一部所持
-                if (text.StartsWith("所持:")) {
-                    text = text.Replace("所持:", string.Empty);
+                if (text.StartsWith(ConstStr_Character.ITEM)) {
+                    text = text.Replace(ConstStr_Character.ITEM, string.Empty);
                     //中身を一つづつ切り分ける
-                    for (int i2 = 0; text.Length > i2; i2++) {
+                    for (int itemNumber = 0; text.Length > itemNumber; itemNumber++) {
                         ItemData tempItem;
-                        if (TryParse.Item_TryParse_OnChar(text[i2], out tempItem))
-                            characterdata.ItemList.Add(new ItemData(tempItem, i2));
+                        if (TryParse.Item_TryParse_OnChar(text[itemNumber], out tempItem))
+                            characterdata.ItemList.Add(new ItemData(tempItem, itemNumber));
                     }
                 }
             }

@@ -41,9 +41,9 @@ namespace MAP {
 			// source, but the MapPointData objects inside are shared by reference.
 			mapData = new List<MapPointData[]>();
 			for ( int i = 0; data.mapData.Count > i; i++ ) {
-				MapPointData[] temp = new MapPointData[data.mapData[i].Length];
-				data.mapData[i].CopyTo( temp, 0 );
-				mapData.Add( temp ); 
+				MapPointData[] row = new MapPointData[data.mapData[i].Length];
+				data.mapData[i].CopyTo( row, 0 );
+				mapData.Add( row ); 
 			}
 			// The lists are new but hold the same WallPoint, TargetData and enemy references, so
 			// changing an element through the copy also changes it in the source map.
@@ -63,15 +63,15 @@ namespace MAP {
 		// 敵のAIの種類の一覧を返す
 		internal List<EnemyData.AI_TYPE> GetEnemyAIList () {
 			// Keeps first-seen order; each AI type appears once however many enemies share it.
-			List<EnemyData.AI_TYPE> list = new List<EnemyData.AI_TYPE>();
+			List<EnemyData.AI_TYPE> aiTypes = new List<EnemyData.AI_TYPE>();
 			
 			foreach ( var item in EnemyDataList ) {
-				if ( 0 > list.IndexOf( item.AI ) ) {
-					list.Add( item.AI );
+				if ( 0 > aiTypes.IndexOf( item.AI ) ) {
+					aiTypes.Add( item.AI );
 				}
 			}
 			
-			return list;
+			return aiTypes;
 		}
 		
 		// データの取得
@@ -87,8 +87,8 @@ namespace MAP {
 		}
 		
 		// 追加
-		internal void AddMapList ( MapPointData[] List ) {
-			mapData.Add( List );
+		internal void AddMapList ( MapPointData[] row ) {
+			mapData.Add( row );
 		}
 		
 		// データ取得
@@ -159,8 +159,7 @@ namespace MAP {
 		internal void AddEnemies ( EnemyData data, int number ) {
 			// Adds the same EnemyData reference number times, not copies; number 0 adds nothing
 			// and a negative number throws.
-			EnemyData[] array = Enumerable.Repeat( data, number ).ToArray();
-			EnemyDataList.AddRange( array );
+			EnemyDataList.AddRange( Enumerable.Repeat( data, number ).ToArray() );
 		}
 		
 		// 文字としてマップを表示する ( デバック用 )
@@ -304,9 +303,7 @@ namespace MAP {
 		
 		// ベクトルを絶対値化
 		private Vector3 Abs ( Vector3 vector ) {
-			Vector3 after = new Vector3 ( Mathf.Abs( vector.x ), Mathf.Abs( vector.y ), Mathf.Abs( vector.z ) );
-			
-			return after;
+			return new Vector3 ( Mathf.Abs( vector.x ), Mathf.Abs( vector.y ), Mathf.Abs( vector.z ) );
 		}
 		
 		// 最低サイズ

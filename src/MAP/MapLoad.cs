@@ -16,16 +16,16 @@ namespace MAP {
 			
 			// The stage file is read from streaming assets with the .dat extension.
 			string FILE_NAME = "/Text/Stage" + MakeFilePath.GetPath_Stage( stageName );
-			List<string> list = new List<string>();
+			List<string> lines = new List<string>();
 			string tempStr = string.Empty;
 			
-			list = FileLoad_FromStreaming.ReadFile_ReturnList( FILE_NAME, ".dat" );
+			lines = FileLoad_FromStreaming.ReadFile_ReturnList( FILE_NAME, ".dat" );
 			
-			for ( int i = 0; list.Count > i; i++ )
+			for ( int i = 0; lines.Count > i; i++ )
 			{
 				// Lines after the stage end marker are never read; tempStr receives the normalised
 				// line.
-				if ( ReadingFile.Normalize_Check_StartWith( list[i], "ステージend", out tempStr ) ) break;
+				if ( ReadingFile.Normalize_Check_StartWith( lines[i], ConstStr_Stage.END_STAGE, out tempStr ) ) break;
 				
 				// nullでない場合
 				if ( !string.IsNullOrEmpty(tempStr) ) {
@@ -35,9 +35,9 @@ namespace MAP {
 					
 					// The "準備:" check must come before any shorter prefix; float.Parse throws on a
 					// malformed number.
-					if ( tempStr.StartsWith( "準備:" ) ) {
+					if ( tempStr.StartsWith( ConstStr_Stage.TIME_PREPARE ) ) {
 						// 文字切り捨て
-						tempStr = tempStr.Replace( "準備:", string.Empty );
+						tempStr = tempStr.Replace( ConstStr_Stage.TIME_PREPARE, string.Empty );
 						// 数値化
 						float prepareTime = float.Parse( tempStr );
 						// データに格納
@@ -45,16 +45,16 @@ namespace MAP {
 					}
 					
 					// アクション時間を取得
-					else if ( tempStr.StartsWith( "アクション:" ) ) {
+					else if ( tempStr.StartsWith( ConstStr_Stage.TIME_ACTION ) ) {
 						// 文字切り捨て
-						tempStr = tempStr.Replace( "アクション:", string.Empty );
+						tempStr = tempStr.Replace( ConstStr_Stage.TIME_ACTION, string.Empty );
 						// 数値化
 						float action = float.Parse( tempStr );
 						// データに格納
 						map.ActionTime = action;
 					}
 					// マップデータ取得
-					else if ( tempStr.StartsWith( "マップ" ) ) {
+					else if ( tempStr.StartsWith( ConstStr_Stage.MAP ) ) {
 						// マップの横軸を取得するやつ
 						int maxLength_X = 0;
 						
@@ -62,8 +62,8 @@ namespace MAP {
 						// Skip the section header line; each section loop stops on its own end
 						// marker or at end of file, and the outer loop then resumes after it.
 						i++;
-						for ( ; list.Count > i; i++ ) {
-							if ( ReadingFile.Normalize_Check_StartWith( list[i], "マップend", out tempStr ) ) break;
+						for ( ; lines.Count > i; i++ ) {
+							if ( ReadingFile.Normalize_Check_StartWith( lines[i], ConstStr_Stage.END_MAP, out tempStr ) ) break;
 							// nullでない場合
 							if ( !string.IsNullOrEmpty(tempStr) ) {
 								// 横軸の長さを取得
@@ -120,10 +120,10 @@ namespace MAP {
 						}
 					}
 					// 壁設置
-					else if ( tempStr.StartsWith( "壁" ) ) {
+					else if ( tempStr.StartsWith( ConstStr_Stage.WALL ) ) {
 						i++;
-						for ( ; list.Count > i; i++ ) {
-							if ( ReadingFile.Normalize_Check_StartWith( list[i], "壁end", out tempStr ) ) break;
+						for ( ; lines.Count > i; i++ ) {
+							if ( ReadingFile.Normalize_Check_StartWith( lines[i], ConstStr_Stage.END_WALL, out tempStr ) ) break;
 							// nullでない場合
 							if ( !string.IsNullOrEmpty(tempStr) ) {
 								// データが格納されるポインタ
@@ -135,10 +135,10 @@ namespace MAP {
 						}
 					}
 					// 敵配置
-					else if ( tempStr.StartsWith( "敵" ) ) {
+					else if ( tempStr.StartsWith( ConstStr_Stage.ENEMY ) ) {
 						i++;
-						for ( ; list.Count > i; i++ ) {
-							if ( ReadingFile.Normalize_Check_StartWith( list[i], "敵end", out tempStr ) ) break;
+						for ( ; lines.Count > i; i++ ) {
+							if ( ReadingFile.Normalize_Check_StartWith( lines[i], ConstStr_Stage.END_ENEMY, out tempStr ) ) break;
 							// nullでない場合
 							if ( !string.IsNullOrEmpty(tempStr) ) {
 								string[] SplitTemp = tempStr.Split( new string[] {":"}, System.StringSplitOptions.RemoveEmptyEntries );
@@ -158,10 +158,10 @@ namespace MAP {
 						}
 					}
 					// 設置壁
-					else if ( tempStr.StartsWith( "設置壁" ) ) {
+					else if ( tempStr.StartsWith( ConstStr_Stage.ATTACHABLEWALL ) ) {
 						i++;
-						for ( ; list.Count > i; i++ ) {
-							if ( ReadingFile.Normalize_Check_StartWith( list[i], "設置壁end", out tempStr ) ) break;
+						for ( ; lines.Count > i; i++ ) {
+							if ( ReadingFile.Normalize_Check_StartWith( lines[i], ConstStr_Stage.END_ATTACHABLEWALL, out tempStr ) ) break;
 							// nullでない場合
 							if ( !string.IsNullOrEmpty(tempStr) ) {
 								WallPoint tempWall = GetWallDataFromString( tempStr );
@@ -172,10 +172,10 @@ namespace MAP {
 						}
 					}
 					// 報酬
-					else if ( tempStr.StartsWith( "報酬:" ) ) {
+					else if ( tempStr.StartsWith( ConstStr_Stage.REWARD ) ) {
 						i++;
-						for ( ; list.Count > i; i++ ) {
-							if ( ReadingFile.Normalize_Check_StartWith( list[i], "報酬end", out tempStr ) ) break;
+						for ( ; lines.Count > i; i++ ) {
+							if ( ReadingFile.Normalize_Check_StartWith( lines[i], ConstStr_Stage.END_REWARD, out tempStr ) ) break;
 							// nullでない場合
 							if ( !string.IsNullOrEmpty(tempStr) ) {
 								
