@@ -29,7 +29,7 @@ public class DeleteSave : MonoBehaviour {
 
         StringBuilder strbuilder = new StringBuilder();
         strbuilder.AppendLine("SAVED AT : " + DateTime.Now.ToLongTimeString());
-        strbuilder.AppendLine("セーブデータend");
+        strbuilder.AppendLine(ConstStr_SaveData.TEXT_END_ROOT);
         File.WriteAllText(path, strbuilder.ToString());
     }
 }

@@ -16,9 +16,7 @@ public class DeleteTempData : MonoBehaviour
 
     IEnumerator delete()
     {
-        string A = Application.persistentDataPath + string.Empty;
-        string B = "/TempData.dat";
-        string target = A + B;
+        string target = Application.persistentDataPath + "/TempData.dat";
         //ファイルの中身を空にする
         File.WriteAllText(target, string.Empty);
         yield break;

@@ -40,40 +40,40 @@ public class ReadSaveData : MonoBehaviour
             string path = Application.persistentDataPath + "/GameData.dat";
             // This throws when the file does not exist; the catch below logs it and the save data
             // stays at its defaults.
-            string[] ss = File.ReadAllLines(path);
+            string[] lines = File.ReadAllLines(path);
             // A file of two lines or fewer is treated as having no save data.
-            if (ss.Length <= 2) {
+            if (lines.Length <= 2) {
                 errorMessages += "could not find path : " + path;
                 return;
             }
-            for (int index = 0; index < ss.Length; index++) {
-                string s = ss[index];
-                if (string.IsNullOrEmpty(s)) {
+            for (int index = 0; index < lines.Length; index++) {
+                string line = lines[index];
+                if (string.IsNullOrEmpty(line)) {
                     continue;
                 }
                 // Lines after this marker are ignored.
-                if (s.StartsWith("セーブデータend")) {
+                if (line.StartsWith(ConstStr_SaveData.TEXT_END_ROOT)) {
                     break;
                 }
-                if (s.StartsWith("プレイ回数:")) { //プレイ回数を取得する。
-                    s = s.Replace("プレイ回数:", string.Empty);
+                if (line.StartsWith(ConstStr_SaveData.TEXT_PLAYED)) { //プレイ回数を取得する。
+                    line = line.Replace(ConstStr_SaveData.TEXT_PLAYED, string.Empty);
                     int count = 0;
-                    if (int.TryParse(s, out count)) {
+                    if (int.TryParse(line, out count)) {
                         SaveDataObject.PlayedCount = count;
                     }
-                } else if (s.StartsWith("クリア回数:")) { //クリア回数を取得する。
-                    s = s.Replace("クリア回数:", string.Empty);
+                } else if (line.StartsWith(ConstStr_SaveData.TEXT_CLEARED)) { //クリア回数を取得する。
+                    line = line.Replace(ConstStr_SaveData.TEXT_CLEARED, string.Empty);
                     int count = 0;
-                    if (int.TryParse(s, out count)) {
+                    if (int.TryParse(line, out count)) {
                         SaveDataObject.ClearedCount = count;
                     }
-                }  else if (s.StartsWith("ステージ名:")) { //クリアデータを取得する。
+                }  else if (line.StartsWith(ConstStr_SaveData.TEXT_BEGIN_STAGE)) { //クリアデータを取得する。
                     SaveData data = new SaveData();
                     StageData stage = new StageData();
 
-                    s = s.Replace("ステージ名:", string.Empty);
+                    line = line.Replace(ConstStr_SaveData.TEXT_BEGIN_STAGE, string.Empty);
 
-                    string[] array = s.Split(new string[] { "_" }, System.StringSplitOptions.RemoveEmptyEntries);
+                    string[] array = line.Split(new string[] { "_" }, System.StringSplitOptions.RemoveEmptyEntries);
                     if (array.Length == 2) {
                         STAGE_TYPE type = STAGE_TYPE.NONE;
                         if (TryParse.STAGE_TYPE_TryParse(array[0], out type)) {
@@ -89,20 +89,20 @@ public class ReadSaveData : MonoBehaviour
                     // The inner loops share index with the outer loop, so each block's lines are
                     // consumed and not parsed again.
                     index++;
-                    for (; index < ss.Length; index++) {
-                        s = ss[index];
-                        if (s.StartsWith(ConstStr_Stage.END_STAGE)) {
+                    for (; index < lines.Length; index++) {
+                        line = lines[index];
+                        if (line.StartsWith(ConstStr_SaveData.TEXT_END_STAGE)) {
                             break;
                         }
-                        if (s.StartsWith("クリア座標:")) {
+                        if (line.StartsWith(ConstStr_SaveData.TEXT_CLEARED_POS)) {
                             index++;
-                            for (; index < ss.Length; index++) {
-                                s = ss[index];
-                                if (s.StartsWith("end")) {
+                            for (; index < lines.Length; index++) {
+                                line = lines[index];
+                                if (line.StartsWith(ConstStr_SaveData.TEXT_END_DETAIL)) {
                                     break;
                                 }
                                 SaveDataPoint point = new SaveDataPoint();
-                                array = s.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
+                                array = line.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
                                 if (array.Length == 2) {
                                     int x = -1;
                                     int y = -1;
@@ -115,35 +115,35 @@ public class ReadSaveData : MonoBehaviour
                                 }
                             }
                         }
-                        if (s.StartsWith("クリアキャラ:")) {
+                        if (line.StartsWith(ConstStr_SaveData.TEXT_CLEARED_CHARA)) {
                             index++;
-                            for (; index < ss.Length; index++) {
-                                s = ss[index];
-                                if (s.StartsWith("end")) {
+                            for (; index < lines.Length; index++) {
+                                line = lines[index];
+                                if (line.StartsWith(ConstStr_SaveData.TEXT_END_DETAIL)) {
                                     break;
                                 }
                                 // Characters not present in AllCharacters are dropped from the
                                 // clear record.
-                                if (AllCharacters.ContainsName(s)) {
-                                    data.AddClearCharacter(s);
+                                if (AllCharacters.ContainsName(line)) {
+                                    data.AddClearCharacter(line);
                                 }
                             }
                         }
                     }
                     // Stored even if the stage name failed to parse.
                     SaveDataObject.Set_Stage_Cleared(stage, data);
-                } else if (s.StartsWith("チートアイテム:")) { //チートアイテムの所持データを取得する。
+                } else if (line.StartsWith(ConstStr_SaveData.TEXT_HAVING_CHEAT)) { //チートアイテムの所持データを取得する。
                     index++;
-                    for (; index < ss.Length; index++) {
-                        s = ss[index];
-                        if (s.StartsWith("end")) {
+                    for (; index < lines.Length; index++) {
+                        line = lines[index];
+                        if (line.StartsWith(ConstStr_SaveData.TEXT_END_DETAIL)) {
                             break;
                         }
                         CHEAT_TYPE type = CHEAT_TYPE.NONE;
                         int count = 0;
                         // Each line has the form "TYPE:count". A malformed line still calls
                         // Set_CheatItem, with NONE and 0.
-                        string[] array = s.Split(new string[] { ":" }, System.StringSplitOptions.RemoveEmptyEntries);
+                        string[] array = line.Split(new string[] { ":" }, System.StringSplitOptions.RemoveEmptyEntries);
                         if (array.Length == 2) {
                             if (!TryParse.CHEAT_TYPE_TryParse(array[0], out type)) {
                                 type = CHEAT_TYPE.NONE;
@@ -154,25 +154,25 @@ public class ReadSaveData : MonoBehaviour
                         }
                         SaveDataObject.Set_CheatItem(type, count);
                     }
-                } else if (s.StartsWith("アンロックキャラ:")) { //アンロック済みキャラを取得する。
+                } else if (line.StartsWith(ConstStr_SaveData.TEXT_UNLOCKED_CHARACTER)) { //アンロック済みキャラを取得する。
                     index++;
-                    for (; index < ss.Length; index++) {
-                        s = ss[index];
-                        if (s.StartsWith("end")) {
+                    for (; index < lines.Length; index++) {
+                        line = lines[index];
+                        if (line.StartsWith(ConstStr_SaveData.TEXT_END_DETAIL)) {
                             break;
                         }
-                        string name = s.Replace("\r\n", string.Empty);
+                        string name = line.Replace("\r\n", string.Empty);
                         // Names are added without checking them against AllCharacters.
                         SaveDataObject.Add_Chara_Unlocked(name);
                     }
-                } else if (s.StartsWith("使用コード:")) { //使用済み得点コードを取得する。
+                } else if (line.StartsWith(ConstStr_SaveData.TEXT_BEGIN_CODE)) { //使用済み得点コードを取得する。
                     index++;
-                    for (; index < ss.Length; index++) {
-                        s = ss[index];
-                        if (s.StartsWith("end")) {
+                    for (; index < lines.Length; index++) {
+                        line = lines[index];
+                        if (line.StartsWith(ConstStr_SaveData.TEXT_END_DETAIL)) {
                             break;
                         }
-                        string code = s.Replace("\r\n", string.Empty);
+                        string code = line.Replace("\r\n", string.Empty);
                         SaveDataObject.usedCode.Add(code);
                     }
                 }

@@ -78,9 +78,7 @@ public class ReadTempData : MonoBehaviour
         TempData.Data = new TempDataBody();
         TempData.Data.ValidData = true;
 
-        string A = Application.persistentDataPath + string.Empty;
-        string B = "/TempData.dat";
-        string target = A + B;
+        string target = Application.persistentDataPath + "/TempData.dat";
         List<string> strLines = new List<string>();
         if (System.IO.File.Exists(target))
             strLines.AddRange(System.IO.File.ReadAllLines(target));
@@ -112,10 +110,10 @@ public class ReadTempData : MonoBehaviour
             {
                 continue;
             }
-            else if (line.StartsWith("ステージ:"))
+            else if (line.StartsWith(ConstStr_TempData.STAGE))
             {
                 //一時データファイルから検索した文字から「ステージ:」を
-                line = line.Replace("ステージ:", string.Empty);
+                line = line.Replace(ConstStr_TempData.STAGE, string.Empty);
                 //「_」で区切る
                 string[] stage_array = line.Split(new string[] { "_" }, System.StringSplitOptions.RemoveEmptyEntries);
                 // A name like "STANDARD_03" splits into the type and the number; any other shape
@@ -139,36 +137,36 @@ public class ReadTempData : MonoBehaviour
                     break;
                 }
             }
-            else if (line.StartsWith("準備時間:"))
+            else if (line.StartsWith(ConstStr_TempData.TIME_PREPARE))
             {
-                line = line.Replace("準備時間:", string.Empty);
+                line = line.Replace(ConstStr_TempData.TIME_PREPARE, string.Empty);
                 float new_prepare_time;
                 if (float.TryParse(line, out new_prepare_time))
                 {
                     TempData.Data.time_preparetion = new_prepare_time;
                 }
             }
-            else if (line.StartsWith("制限時間:"))
+            else if (line.StartsWith(ConstStr_TempData.TIME_ACTION))
             {
-                line = line.Replace("制限時間:", string.Empty);
+                line = line.Replace(ConstStr_TempData.TIME_ACTION, string.Empty);
                 float new_act_time;
                 if (float.TryParse(line, out new_act_time))
                 {
                     TempData.Data.time_action = new_act_time;
                 }
             }
-            else if (line.StartsWith("フェーズ:"))
+            else if (line.StartsWith(ConstStr_TempData.PHASE))
             {
-                line = line.Replace("フェーズ:", string.Empty);
+                line = line.Replace(ConstStr_TempData.PHASE, string.Empty);
                 Phase phase;
                 if (TryParse.PHASE_TryParse(line, out phase))
                 {
                     TempData.Data.now_phase = phase;
                 }
             }
-            else if (line.StartsWith("チート使用:"))
+            else if (line.StartsWith(ConstStr_TempData.CHEAT))
             {
-                line = line.Replace("チート使用:", string.Empty);
+                line = line.Replace(ConstStr_TempData.CHEAT, string.Empty);
                 string[] cheat_status = line.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
                 // Needs exactly type, used flag and time; any other count makes the file invalid.
                 if (cheat_status.Length == 3)
@@ -200,9 +198,9 @@ public class ReadTempData : MonoBehaviour
                     break;
                 }
             }
-            else if (line.StartsWith("隠れ場所:"))
+            else if (line.StartsWith(ConstStr_TempData.PLAYER_LOCATION))
             {
-                line = line.Replace("隠れ場所:", string.Empty);
+                line = line.Replace(ConstStr_TempData.PLAYER_LOCATION, string.Empty);
                 string[] posi = line.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
                 // A coordinate that does not parse becomes -1, but a wrong number of parts makes
                 // the file invalid.
@@ -216,8 +214,7 @@ public class ReadTempData : MonoBehaviour
                             f[k] = -1;
                         }
                     }
-                    Vector3 yeah = new Vector3(f[0], f[1], f[2]);
-                    TempData.Data.character_location = yeah;
+                    TempData.Data.character_location = new Vector3(f[0], f[1], f[2]);
                 }
                 else
                 {
@@ -225,7 +222,7 @@ public class ReadTempData : MonoBehaviour
                     break;
                 }
             }
-            else if (line.StartsWith("使用キャラ:"))
+            else if (line.StartsWith(ConstStr_TempData.BEGIN_CHARACTER_LIST))
             {
                 // One character block runs up to "使用キャラEND:"; each "名前:" line replaces the
                 // character built so far with one loaded from that file name.
@@ -234,15 +231,15 @@ public class ReadTempData : MonoBehaviour
                 i++;
                 string arrayLine;
                 //ファイルの文字列が「使用キャラEND:」になるまで
-                while (strLines.Count > i && !(arrayLine = ReadingFile.Remove_Tab_Comment(strLines[i], "//")).StartsWith("使用キャラEND:"))
+                while (strLines.Count > i && !(arrayLine = ReadingFile.Remove_Tab_Comment(strLines[i], "//")).StartsWith(ConstStr_TempData.END_CHARACTER_LIST))
                 {
-                    if (arrayLine.StartsWith("名前:"))
+                    if (arrayLine.StartsWith(ConstStr_TempData.CHARACTER_NAME))
                     {
-                        arrayLine = arrayLine.Replace("名前:", string.Empty);
+                        arrayLine = arrayLine.Replace(ConstStr_TempData.CHARACTER_NAME, string.Empty);
                         //ファイルの名前から作成する
                         chara_Temp = CHARACTER.CharacterLoader.ReadFile(arrayLine);
                     }
-                    else if (arrayLine.StartsWith("アイテム:"))
+                    else if (arrayLine.StartsWith(ConstStr_TempData.BEGIN_ITEM))
                     {
                         //アイテム番号
                         int itemArrayNumber = 0;
@@ -250,7 +247,7 @@ public class ReadTempData : MonoBehaviour
                         // gives the item numbers 0, 1, 2 and so on.
                         i++;
                         //「アイテムEND:」まで
-                        while (strLines.Count > i && !(arrayLine = ReadingFile.Remove_Tab_Comment(strLines[i], "//")).StartsWith("アイテムEND:"))
+                        while (strLines.Count > i && !(arrayLine = ReadingFile.Remove_Tab_Comment(strLines[i], "//")).StartsWith(ConstStr_TempData.END_ITEM))
                         {
                             //アイテムオブジェクト
                             ItemData item = new ItemData();
@@ -275,8 +272,7 @@ public class ReadTempData : MonoBehaviour
                                                 f[k] = -1;
                                             }
                                         }
-                                        Vector3 yeah = new Vector3(f[0], f[1], f[2]);
-                                        item.Position = yeah;
+                                        item.Position = new Vector3(f[0], f[1], f[2]);
                                         item.isAlreadyUsed = false;
                                     }
                                     int h;
@@ -301,7 +297,7 @@ public class ReadTempData : MonoBehaviour
                 // CharacterData.
                 TempData.Data.character_list.Add(chara_Temp);
             }
-            else if (line.StartsWith("敵:"))
+            else if (line.StartsWith(ConstStr_TempData.BEGIN_ENEMY))
             {
                 //敵データ
                 EnemyData enemy = new EnemyData();
@@ -313,23 +309,22 @@ public class ReadTempData : MonoBehaviour
                 for (; i < strLines.Count; i++)
                 {
                     line = ReadingFile.Remove_Tab_Comment(strLines[i], "//");
-                    if (line.StartsWith("敵END:"))
+                    if (line.StartsWith(ConstStr_TempData.END_ENEMY))
                     {
                         break;
                     }
-                    else if (line.StartsWith("種類:"))
+                    else if (line.StartsWith(ConstStr_TempData.ENEMY_TYPE))
                     {
-                        line = line.Replace("種類:", string.Empty);
-                        string str_enemy = line;
-                        if (!TryParse.Enemy_TryParse_OnString(str_enemy, out enemy))
+                        line = line.Replace(ConstStr_TempData.ENEMY_TYPE, string.Empty);
+                        if (!TryParse.Enemy_TryParse_OnString(line, out enemy))
                         {
                             continue;
                         }
                         enemy = new EnemyData(enemy);
                     }
-                    else if (line.StartsWith("状態:"))
+                    else if (line.StartsWith(ConstStr_TempData.ENEMY_STATS))
                     {
-                        line = line.Replace("状態:", string.Empty);
+                        line = line.Replace(ConstStr_TempData.ENEMY_STATS, string.Empty);
                         string[] state = line.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
                         if (state.Length == 3)
                         {
@@ -351,15 +346,14 @@ public class ReadTempData : MonoBehaviour
                             }
                         }
                     }
-                    else if (line.StartsWith("目標種:"))
+                    else if (line.StartsWith(ConstStr_TempData.ENEMY_GOAL_TYPE))
                     {
-                        line = line.Replace("目標種:", string.Empty);
-                        string tag = line;
-                        enemy.GoalTag = tag;
+                        line = line.Replace(ConstStr_TempData.ENEMY_GOAL_TYPE, string.Empty);
+                        enemy.GoalTag = line;
                     }
-                    else if (line.StartsWith("目標位置:"))
+                    else if (line.StartsWith(ConstStr_TempData.ENEMY_GOAL_LOCATE))
                     {
-                        line = line.Replace("目標位置:", string.Empty);
+                        line = line.Replace(ConstStr_TempData.ENEMY_GOAL_LOCATE, string.Empty);
                         string[] vect = line.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
                         if (vect.Length == 3)
                         {
@@ -371,17 +365,16 @@ public class ReadTempData : MonoBehaviour
                                     f[k] = -1;
                                 }
                             }
-                            Vector3 yeah = new Vector3(f[0], f[1], f[2]);
-                            enemy.Goal = yeah;
+                            enemy.Goal = new Vector3(f[0], f[1], f[2]);
                         }
                     }
-                    else if (line.StartsWith("位置:"))
+                    else if (line.StartsWith(ConstStr_TempData.ENEMY_LOCATE))
                     {
                         //あらかじめ目標位置と区別する
-                        line = line.Replace("位置:", string.Empty);
+                        line = line.Replace(ConstStr_TempData.ENEMY_LOCATE, string.Empty);
                         // "目標位置:" lines are caught by the branch above, so only plain "位置:" lines
                         // reach this one.
-                        line = line.Replace("目標位置:", string.Empty);
+                        line = line.Replace(ConstStr_TempData.ENEMY_GOAL_LOCATE, string.Empty);
                         string[] vect = line.Split(new string[] { "," }, System.StringSplitOptions.RemoveEmptyEntries);
                         if (vect.Length == 3)
                         {
@@ -393,8 +386,7 @@ public class ReadTempData : MonoBehaviour
                                     f[k] = -1;
                                 }
                             }
-                            Vector3 yeah = new Vector3(f[0], f[1], f[2]);
-                            enemy.LocalPosition = yeah;
+                            enemy.LocalPosition = new Vector3(f[0], f[1], f[2]);
                         }
                     }
                 }

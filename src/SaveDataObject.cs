@@ -238,9 +238,9 @@ public class SaveDataObject : MonoBehaviour
             {
                 CheatItem_Dictionary[itemType] = 0;
             }
-            if (CheatItem_Dictionary[itemType] > 99)
+            if (CheatItem_Dictionary[itemType] > Const.MAX_CHEATITEM)
             {
-                CheatItem_Dictionary[itemType] = 99;
+                CheatItem_Dictionary[itemType] = Const.MAX_CHEATITEM;
             }
         }
         else

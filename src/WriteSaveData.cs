@@ -34,8 +34,8 @@ public class WriteSaveData : MonoBehaviour
         StringBuilder SB = new StringBuilder();
         SB.AppendLine("SAVED AT : " + System.DateTime.Now.ToLongTimeString());
 
-        SB.AppendLine("プレイ回数:" + SaveDataObject.PlayedCount);
-        SB.AppendLine("クリア回数:" + SaveDataObject.ClearedCount);
+        SB.AppendLine(ConstStr_SaveData.TEXT_PLAYED + SaveDataObject.PlayedCount);
+        SB.AppendLine(ConstStr_SaveData.TEXT_CLEARED + SaveDataObject.ClearedCount);
         // 各ステージのクリア情報
         WriteLines_ClearedStage(SB, STAGE_TYPE.TUTORIAL);
         WriteLines_ClearedStage(SB, STAGE_TYPE.STANDARD);
@@ -46,7 +46,7 @@ public class WriteSaveData : MonoBehaviour
         WriteLines_UnlockedCharacter(SB);
         // 使用済みコード
         WriteLines_UsedCode(SB);
-        SB.AppendLine("セーブデータend");
+        SB.AppendLine(ConstStr_SaveData.TEXT_END_ROOT);
         // WriteAllText overwrites the file in one call; an IO failure is not caught and passes to
         // the caller.
         System.IO.File.WriteAllText(_path, SB.ToString());
@@ -56,12 +56,12 @@ public class WriteSaveData : MonoBehaviour
 
     static void WriteLines_CheatItem(StringBuilder SB)
     {
-        SB.AppendLine("チートアイテム:");
+        SB.AppendLine(ConstStr_SaveData.TEXT_HAVING_CHEAT);
         foreach (KeyValuePair<CHEAT_TYPE, int> p in SaveDataObject.Get_Dictionary_Cheat())
         {
             SB.AppendLine(p.Key + ":" + p.Value);
         }
-        SB.AppendLine("end");
+        SB.AppendLine(ConstStr_SaveData.TEXT_END_DETAIL);
     }
     static void WriteLines_ClearedStage(StringBuilder SB, STAGE_TYPE type)
     {
@@ -73,43 +73,43 @@ public class WriteSaveData : MonoBehaviour
                 continue;
             }
             // The key is zero-padded to two digits, so stage 3 is written as "_03".
-            SB.AppendLine("ステージ名:" + type + "_" + stageData.Key.ToString("00"));
-            SB.AppendLine("クリア座標:");
+            SB.AppendLine(ConstStr_SaveData.TEXT_BEGIN_STAGE + type + "_" + stageData.Key.ToString("00"));
+            SB.AppendLine(ConstStr_SaveData.TEXT_CLEARED_POS);
             for (int i = 0; stageData.Value.ClearedPoint.Count > i; i++)
             {
                 SaveDataPoint P = stageData.Value.ClearedPoint[i];
                 // Vector2.y holds the stored Z, so each line is "x,z".
                 SB.AppendLine(P.Get().x + "," + P.Get().y);
             }
-            SB.AppendLine("end");
-            SB.AppendLine("クリアキャラ:");
+            SB.AppendLine(ConstStr_SaveData.TEXT_END_DETAIL);
+            SB.AppendLine(ConstStr_SaveData.TEXT_CLEARED_CHARA);
             for (int i = 0; stageData.Value.ClearedCharacter.Count > i; i++)
             {
                 SB.AppendLine(stageData.Value.ClearedCharacter[i]);
             }
-            SB.AppendLine("end");
-            SB.AppendLine("ステージend");
+            SB.AppendLine(ConstStr_SaveData.TEXT_END_DETAIL);
+            SB.AppendLine(ConstStr_SaveData.TEXT_END_STAGE);
         }
     }
     static void WriteLines_UnlockedCharacter(StringBuilder SB)
     {
-        SB.AppendLine("アンロックキャラ:");
+        SB.AppendLine(ConstStr_SaveData.TEXT_UNLOCKED_CHARACTER);
         foreach (string s in SaveDataObject.unlockedCharacter)
         {
             // Empty names are skipped so the reader never sees a blank entry.
             if (string.Empty == s) { continue; }
             SB.AppendLine(s);
         }
-        SB.AppendLine("end");
+        SB.AppendLine(ConstStr_SaveData.TEXT_END_DETAIL);
     }
     static void WriteLines_UsedCode(StringBuilder SB)
     {
-        SB.AppendLine("使用コード:");
+        SB.AppendLine(ConstStr_SaveData.TEXT_BEGIN_CODE);
         foreach (string s in SaveDataObject.usedCode)
         {
             if (string.Empty == s) { continue; }
             SB.AppendLine(s);
         }
-        SB.AppendLine("end");
+        SB.AppendLine(ConstStr_SaveData.TEXT_END_DETAIL);
     }
 }

@@ -78,50 +78,48 @@ public class WriteTempData : MonoBehaviour
     /// </summary>
     public IEnumerator WriteTempGameData()
     {
-        string A = Application.persistentDataPath + string.Empty;
-        string B = "/TempData.dat";
-        string target = A + B;
+        string target = Application.persistentDataPath + "/TempData.dat";
 
         //ビルダー
         StringBuilder builder = new StringBuilder();
 
         // The first line is informational; the reader ignores any line it does not recognize.
         builder.AppendLine("SAVED AT : " + System.DateTime.Now.ToLongDateString());
-        builder.AppendLine("ステージ:" + TempData.Data.Stage.StageName);
-        builder.AppendLine("準備時間:" + TempData.Data.time_preparetion);
-        builder.AppendLine("制限時間:" + TempData.Data.time_action);
-        builder.AppendLine("フェーズ:" + TempData.Data.now_phase);
+        builder.AppendLine(ConstStr_TempData.STAGE + TempData.Data.Stage.StageName);
+        builder.AppendLine(ConstStr_TempData.TIME_PREPARE + TempData.Data.time_preparetion);
+        builder.AppendLine(ConstStr_TempData.TIME_ACTION + TempData.Data.time_action);
+        builder.AppendLine(ConstStr_TempData.PHASE + TempData.Data.now_phase);
 
-        builder.AppendLine("チート使用:" + TempData.Data.cheatItem.type + "," + TempData.Data.cheatItem.isUsed + "," + TempData.Data.cheatItem.time);
+        builder.AppendLine(ConstStr_TempData.CHEAT + TempData.Data.cheatItem.type + "," + TempData.Data.cheatItem.isUsed + "," + TempData.Data.cheatItem.time);
 
-        builder.AppendLine("隠れ場所:" + TempData.Data.character_location.x + "," + TempData.Data.character_location.y + "," + TempData.Data.character_location.z);
+        builder.AppendLine(ConstStr_TempData.PLAYER_LOCATION + TempData.Data.character_location.x + "," + TempData.Data.character_location.y + "," + TempData.Data.character_location.z);
         foreach (CHARACTER.CharacterData character in TempData.Data.character_list)
         {
-            builder.AppendLine("使用キャラ:");
-            builder.AppendLine("名前:" + character.FileName);
-            builder.AppendLine("アイテム:");
+            builder.AppendLine(ConstStr_TempData.BEGIN_CHARACTER_LIST);
+            builder.AppendLine(ConstStr_TempData.CHARACTER_NAME + character.FileName);
+            builder.AppendLine(ConstStr_TempData.BEGIN_ITEM);
             foreach (ItemData itemData in character.ItemList)
             {
                 // Items are written as "type:x,y,z:hp", the same layout the reader splits on ':'.
                 builder.AppendLine(string.Format("{0}:{1}:{2}", itemData.type, itemData.Position.x + "," + itemData.Position.y + "," + itemData.Position.z, itemData.hp));
             }
-            builder.AppendLine("アイテムEND:");
-            builder.AppendLine("使用キャラEND:");
+            builder.AppendLine(ConstStr_TempData.END_ITEM);
+            builder.AppendLine(ConstStr_TempData.END_CHARACTER_LIST);
         }
 
         foreach (EnemyData enemy_data in TempData.Data.enemy_object_list)
         {
-            builder.AppendLine("敵:");
-            builder.AppendLine("種類:" + enemy_data.name);
-            builder.AppendLine("状態:" + (enemy_data.isEnabled() + "," + enemy_data.returning + "," + enemy_data.ActionTime).ToString());
-            builder.AppendLine("目標種:" + enemy_data.GoalTag);
-            builder.AppendLine("目標位置:" + enemy_data.Goal.x + "," + enemy_data.Goal.y + "," + enemy_data.Goal.z);
-            builder.AppendLine("位置:" + enemy_data.LocalPosition.x + "," + enemy_data.LocalPosition.y + "," + enemy_data.LocalPosition.z);
-            builder.AppendLine("敵END:");
+            builder.AppendLine(ConstStr_TempData.BEGIN_ENEMY);
+            builder.AppendLine(ConstStr_TempData.ENEMY_TYPE + enemy_data.name);
+            builder.AppendLine(ConstStr_TempData.ENEMY_STATS + enemy_data.isEnabled() + "," + enemy_data.returning + "," + enemy_data.ActionTime);
+            builder.AppendLine(ConstStr_TempData.ENEMY_GOAL_TYPE + enemy_data.GoalTag);
+            builder.AppendLine(ConstStr_TempData.ENEMY_GOAL_LOCATE + enemy_data.Goal.x + "," + enemy_data.Goal.y + "," + enemy_data.Goal.z);
+            builder.AppendLine(ConstStr_TempData.ENEMY_LOCATE + enemy_data.LocalPosition.x + "," + enemy_data.LocalPosition.y + "," + enemy_data.LocalPosition.z);
+            builder.AppendLine(ConstStr_TempData.END_ENEMY);
         }
         // The reader stops on "セーブデータend", not on this line, so it just reads to the end of the
         // file.
-        builder.AppendLine("END");
+        builder.AppendLine(ConstStr_TempData.END_ROOT);
 
         File.WriteAllText(target, builder.ToString());
         yield break;
