@@ -28,10 +28,9 @@ public class CheatItemObject : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		int num = SelectedData.CheatCount;
         // Each frame overwrites Number from SelectedData.CheatCount, replacing the value passed to
         // Set_CheatData.
-        Number = num;
+        Number = SelectedData.CheatCount;
 		NumberText.text = Number.ToString();
 
 		//チートアイテムが使用中かを保持

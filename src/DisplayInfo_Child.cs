@@ -12,8 +12,7 @@ public class DisplayInfo_Child : MonoBehaviour {
     {
        // An object tagged DialogController with a DisplayInfo component must exist by the time
        // Start runs.
-       GameObject obj = GameObject.FindGameObjectWithTag("DialogController");
-       info = obj.GetComponent<DisplayInfo>();
+       info = GameObject.FindGameObjectWithTag("DialogController").GetComponent<DisplayInfo>();
     }
 
     public void OnTouched()

@@ -133,9 +133,9 @@ public class EnemyAI : EnemyRouteSet
 		//if enemy has goal, "target" in goal will be focused
 		if (Const.NULL_VECTOR != enemy.Data.Goal)
 		{
-			TargetTable TEMP = enemyController.Get_TargetTable(enemy.Data.Goal);
-			if (TEMP != null)
-				TEMP.Focused = true;
+			TargetTable targetTable = enemyController.Get_TargetTable(enemy.Data.Goal);
+			if (targetTable != null)
+				targetTable.Focused = true;
 		}
 		// A lost goal object also clears its tag, so Close cannot act on a stale TARGET or wall
 		// tag.
@@ -259,9 +259,8 @@ public class EnemyAI : EnemyRouteSet
 		{
 			return;
 		}
-		POINT_TYPE POINT_STATUS = PointData.status;
 
-		if (POINT_TYPE.TRAP != POINT_STATUS)
+		if (POINT_TYPE.TRAP != PointData.status)
 		{
 			enemy.aiStatus = EnemyDataObject.AI_STATUS.MOVE;
 			MoveSpeed_percent = 1;
@@ -279,23 +278,23 @@ public class EnemyAI : EnemyRouteSet
 	/// </summary>
 	void Trap()
 	{
-		GameObject TEMP = null;
+		GameObject trapObject = null;
 
 		//is there trap or not
-		var origPos = new Vector3(MathFunc.Round(transform.localPosition.x), transform.localPosition.y + 10, (float)MathFunc.Round(transform.localPosition.z));
+		var origPos = new Vector3(MathFunc.Round(transform.localPosition.x), transform.localPosition.y + 10, MathFunc.Round(transform.localPosition.z));
 		var dir = Vector3.down;
 		RaycastHit hitInfo;
 		Physics.Raycast(origPos, dir, out hitInfo, 100f);
 
 
 		if (null != hitInfo.collider)
-			TEMP = hitInfo.collider.gameObject;
+			trapObject = hitInfo.collider.gameObject;
 
 		float speed = 0;
 
-		if (TEMP != null)
+		if (trapObject != null)
 		{
-			ItemObject Trap = TEMP.GetComponent<ItemObject>();
+			ItemObject Trap = trapObject.GetComponent<ItemObject>();
 			if (null == Trap)
 			{
 				Resume();
@@ -314,7 +313,7 @@ public class EnemyAI : EnemyRouteSet
 						if (enemy.trapType != ITEM_TYPE.TRAP_STOP)
 						{
 							enemy.trapType = ITEM_TYPE.TRAP_STOP;
-							Warp(TEMP.transform.localPosition - new Vector3(0, 0, 0.25f));    //warp on Trap
+							Warp(trapObject.transform.localPosition - new Vector3(0, 0, 0.25f));    //warp on Trap
 							PlaySE(enemy.aiStatus);
 
 						}
@@ -323,7 +322,7 @@ public class EnemyAI : EnemyRouteSet
 						{
 							enemy.Data.ActionTime = 0;
 							Resume();
-							IC.Set_Damage(TEMP, 450);
+							IC.Set_Damage(trapObject, 450);
 						}
 						else
 						{
@@ -344,7 +343,7 @@ public class EnemyAI : EnemyRouteSet
 							enemy.aiStatus = EnemyDataObject.AI_STATUS.TRAP;
 							enemy.trapType = ITEM_TYPE.TRAP_DAMAGE;
 							GSC.Reduce_ActionTime(TrapData.damage);
-							IC.Set_Damage(TEMP, (int)(enemy.Data.power * 0.3f));
+							IC.Set_Damage(trapObject, (int)(enemy.Data.power * 0.3f));
 							//---------------------------
 						}
 
@@ -378,8 +377,7 @@ public class EnemyAI : EnemyRouteSet
 
 	void Search()
 	{
-		var AI = enemy.aiStatus;
-		if (AI != EnemyDataObject.AI_STATUS.SEARCH)
+		if (enemy.aiStatus != EnemyDataObject.AI_STATUS.SEARCH)
 		{
 			enemy.aiStatus = EnemyDataObject.AI_STATUS.SEARCH;
 			PlaySE(enemy.aiStatus);
@@ -394,11 +392,11 @@ public class EnemyAI : EnemyRouteSet
 		// visited.
 		if (!Wait_isActivated()) return;
 
-		TargetTable TEMP = enemyController.Get_TargetTable(enemy.Data.Goal);
-		if (TEMP != null)
+		TargetTable targetTable = enemyController.Get_TargetTable(enemy.Data.Goal);
+		if (targetTable != null)
 		{
-			TEMP.isVisited = true;
-			TEMP.Focused = false;
+			targetTable.isVisited = true;
+			targetTable.Focused = false;
 
 			//game over
 			if (enemy.goal.GetComponent<TargetObject>().targetData.isPlayerInside)

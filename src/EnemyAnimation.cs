@@ -37,9 +37,9 @@ public class EnemyAnimation : MonoBehaviour
 		animationGif = new List<Texture2D>();
 		// Loads frames 1 to 5; missing images are skipped, so frame indices must stay under the
 		// number actually loaded.
-		for( int last = 0; 5 > last; last++)
+		for( int frame = 0; 5 > frame; frame++)
 		{
-			AddImage( enemy.Data.FileName, last + 1 );
+			AddImage( enemy.Data.FileName, frame + 1 );
 		}
 		objectRenderer.material.mainTexture = animationGif[imgNumber];
 

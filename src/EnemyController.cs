@@ -63,7 +63,7 @@ public class EnemyController : MonoBehaviour
 			{
 				case EnemyData.SPAWN_TYPE.RANDOM:
 					List<int> SpawnValue = new List<int>();
-					int ran = UnityEngine.Random.Range(0, enterObject.Length);
+					int entranceIndex = UnityEngine.Random.Range(0, enterObject.Length);
 					// RANDOM spreads enemies of one AI type over distinct entrances; when every
 					// entrance is used the record clears and reuse begins.
 					if ( spawnMap.TryGetValue ( EnemyData.AI, out SpawnValue ))
@@ -72,37 +72,37 @@ public class EnemyController : MonoBehaviour
 						{
 							// Ends because the list holds fewer indices than there are entrances,
 							// so a free index exists.
-							while ( SpawnValue.Contains(ran) )
+							while ( SpawnValue.Contains(entranceIndex) )
 							{
-								ran = UnityEngine.Random.Range(0, enterObject.Length);
+								entranceIndex = UnityEngine.Random.Range(0, enterObject.Length);
 							}
 						}
 						else
 						{
 							SpawnValue.Clear();
 						}
-						SpawnValue.Add(ran);
+						SpawnValue.Add(entranceIndex);
 					}
 					else
 					{
 						SpawnValue = new List<int>();
-						SpawnValue.Add(ran);
+						SpawnValue.Add(entranceIndex);
 						spawnMap.Add(EnemyData.AI, SpawnValue);
 					}
-					obj.transform.localPosition = enterObject[ran].transform.localPosition;
+					obj.transform.localPosition = enterObject[entranceIndex].transform.localPosition;
 					break;
 				case EnemyData.SPAWN_TYPE.FAR:
-				        GameObject TEMP = GetSpawn_Far( obj );
-					if ( null != TEMP )
+				        GameObject entrance = GetSpawn_Far( obj );
+					if ( null != entrance )
 					{
-					 obj.transform.localPosition = TEMP.transform.localPosition;
+					 obj.transform.localPosition = entrance.transform.localPosition;
 					}
 					break;
 				case EnemyData.SPAWN_TYPE.NEAR:
-					TEMP = GetSpawn_Near( obj );
-					if ( null != TEMP )
+					entrance = GetSpawn_Near( obj );
+					if ( null != entrance )
 					{
-						obj.transform.localPosition = TEMP.transform.localPosition;
+						obj.transform.localPosition = entrance.transform.localPosition;
 					}
 					break;
 			}
@@ -113,37 +113,37 @@ public class EnemyController : MonoBehaviour
 	
 	GameObject GetSpawn_Far( GameObject obj )
 	{
-		GameObject Result = null;
-		float Value = 0f;
+		GameObject farthest = null;
+		float maxDistance = 0f;
 		for( int i =  0; enterObject.Length > i; i++ )
 		{
 			// Picks the entrance farthest from the player; null only if every distance is 0.
 			float dist = Vector3.Distance( TargetController.PlayerPosition ,enterObject [ i ].transform.localPosition );
-			if ( Value < dist )
+			if ( maxDistance < dist )
 			{
-				Result = enterObject [ i ];
-				Value = dist;
+				farthest = enterObject [ i ];
+				maxDistance = dist;
 			}
 		}
-		return Result;
+		return farthest;
 	}
 	
 	GameObject GetSpawn_Near( GameObject obj )
 	{
-		GameObject Result = null;
-		float Value = 9999;
+		GameObject nearest = null;
+		float minDistance = 9999;
 		Vector3 PlayerPos = TargetController.PlayerPosition;
 		for( int i =  0; enterObject.Length > i; i++ )
 		{
 			float dist =  Vector3.Distance( PlayerPos ,enterObject [ i ].transform.localPosition );
 			// A distance of 0 is excluded, so an entrance on the player itself is never picked.
-			if ( Value > dist && 0 < dist) 
+			if ( minDistance > dist && 0 < dist) 
 			{
-				Result = enterObject [ i ];
-				Value = dist;
+				nearest = enterObject [ i ];
+				minDistance = dist;
 			}
 		}
-		return Result;
+		return nearest;
 	}
 	
 	
@@ -163,14 +163,14 @@ public class EnemyController : MonoBehaviour
 	/// </summary>
 	internal TargetTable Get_TargetTable( Vector3 position )
 	{
-		foreach( TargetTable TEMP in targetMap)
+		foreach( TargetTable table in targetMap)
 		{
-			Vector3 a = Floor( position );
-			Vector3 targetVector = Floor( TEMP.TargetVector );
+			Vector3 flooredPosition = Floor( position );
+			Vector3 targetVector = Floor( table.TargetVector );
 			
-			if (a == targetVector)
+			if (flooredPosition == targetVector)
 			{
-				return TEMP;
+				return table;
 			}
 		}
 		return null;

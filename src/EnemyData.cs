@@ -142,9 +142,9 @@ public class EnemyData
 		return thisEnabled;
 	}
 	
-	public void SetEnabled( bool flag )
+	public void SetEnabled( bool enabled )
 	{
-		thisEnabled = flag;
+		thisEnabled = enabled;
 	}
 	
 	/// <summary>

@@ -77,17 +77,17 @@ public class EnemyRouteSet : MonoBehaviour
     /// </summary>
     protected void SetDestination()
     {
-        List<TargetTable> TargetTable = enemyController.Target_List;
+        List<TargetTable> targetTables = enemyController.Target_List;
 
         // Without a target table no route is chosen, and the current goal and path are kept.
-        if (null == TargetTable)
+        if (null == targetTables)
             return;
 
         switch (enemy.Data.AI)
         {
             case EnemyData.AI_TYPE.SEARCH_DEFAULT:
                 {
-                    OutObject = Get_Object_Nearest_Target(TargetTable);
+                    OutObject = Get_Object_Nearest_Target(targetTables);
 
                     // A default searcher with no reachable target falls back to walls only; traps
                     // are skipped.
@@ -103,13 +103,13 @@ public class EnemyRouteSet : MonoBehaviour
 
                     if (null == OutObject)
                     {
-                        OutObject = Get_Object_Nearest_Target(TargetTable);
+                        OutObject = Get_Object_Nearest_Target(targetTables);
                     }
                 }
                 break;
             case EnemyData.AI_TYPE.SEARCH_ALL:
                 {
-                    OutObject = Get_Object_Nearest_All(TargetTable);
+                    OutObject = Get_Object_Nearest_All(targetTables);
                 }
                 break;
         }
@@ -177,13 +177,13 @@ public class EnemyRouteSet : MonoBehaviour
     {
         List<GameObject> objList = new List<GameObject>();
 
-        GameObject[] objs1 = GameObject.FindGameObjectsWithTag("ATTACHABLEWALL");
-        GameObject[] objs2 = GameObject.FindGameObjectsWithTag("TRAP");
+        GameObject[] walls = GameObject.FindGameObjectsWithTag("ATTACHABLEWALL");
+        GameObject[] traps = GameObject.FindGameObjectsWithTag("TRAP");
         if (!ignoreWall)
-            objList.AddRange(objs1);
+            objList.AddRange(walls);
         if (!ignoreTrap)
         {
-            foreach (GameObject item in objs2)
+            foreach (GameObject item in traps)
             {
                 // Traps of type TRAP_STOP are never chosen as destinations.
                 if (item.GetComponent<ItemObject>().item.type != ITEM_TYPE.TRAP_STOP)
@@ -231,9 +231,9 @@ public class EnemyRouteSet : MonoBehaviour
 
         #region item
 
-        GameObject[] objs1 = GameObject.FindGameObjectsWithTag("TRAP");
+        GameObject[] traps = GameObject.FindGameObjectsWithTag("TRAP");
 
-        foreach (GameObject item in objs1)
+        foreach (GameObject item in traps)
         {
             if (item.GetComponent<ItemObject>().item.type != ITEM_TYPE.TRAP_STOP)
                 objList.Add(item);
@@ -327,7 +327,7 @@ public class EnemyRouteSet : MonoBehaviour
     {
         OBJECT_SCALE scale = OBJECT_SCALE.SQUARE;
         NavMeshPath tempPath = new NavMeshPath();
-        bool out_bool = false;
+        bool found = false;
 
         Vector3 TargetPosition = obj.transform.localPosition;
         Vector3 StartPosition = this.transform.localPosition;
@@ -338,26 +338,26 @@ public class EnemyRouteSet : MonoBehaviour
         {
             if (tempPath.status != NavMeshPathStatus.PathComplete)
             {
-                out_bool = false;
+                found = false;
             }
             else if (RayCast_EqualPosition(tempPath, TargetPosition))
             {
                 endPosition = tempPath.corners[tempPath.corners.Length - 1];
                 distance = PathDistance(tempPath, StartPosition);
                 path = tempPath;
-                out_bool = true;
+                found = true;
             }
             else
-                out_bool = false;
+                found = false;
         }
         else
-            out_bool = false;
+            found = false;
 
-        if (out_bool)
-            return out_bool;
+        if (found)
+            return found;
 
         tempPath = new NavMeshPath();
-        out_bool = false;
+        found = false;
         distance = MAX_PATH_LENGTH;
 
         Vector3 delta;
@@ -395,7 +395,7 @@ public class EnemyRouteSet : MonoBehaviour
                     // paths.
                     endPosition = TargetPosition - delta;
                     distance = tempDis;
-                    out_bool = true;
+                    found = true;
 
                     path = tempPath;
                 }
@@ -411,7 +411,7 @@ public class EnemyRouteSet : MonoBehaviour
                 {
                     endPosition = TargetPosition + delta;
                     distance = tempDis;
-                    out_bool = true;
+                    found = true;
 
                     path = tempPath;
                 }
@@ -420,7 +420,7 @@ public class EnemyRouteSet : MonoBehaviour
 
         #endregion OwnObject
 
-        return out_bool;
+        return found;
     }
     private NavMeshPath CalculatePath_Difference(Vector3 TargetPosition, Vector3 StartPosition, Vector3 diff)
     {
@@ -511,11 +511,11 @@ public class EnemyRouteSet : MonoBehaviour
 
         for (int j = 0; path.corners.Length > j; j++)
         {
-            Vector3 marge = path.corners[j];
+            Vector3 corner = path.corners[j];
 
-            out_distance += Vector3.Distance(tempPosition, marge);
+            out_distance += Vector3.Distance(tempPosition, corner);
 
-            tempPosition = marge;
+            tempPosition = corner;
         }
         return out_distance;
     }

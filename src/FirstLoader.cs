@@ -50,8 +50,8 @@ public class FirstLoader : MonoBehaviour {
         int i = 0;
         foreach (string character in ActiveCharacters) {
             // Characters take slots 0, 1, 2… in list order.
-            var cD = CHARACTER.CharacterLoader.ReadFile(character);
-            SelectedData.Set_Chara(cD, i);
+            var characterData = CHARACTER.CharacterLoader.ReadFile(character);
+            SelectedData.Set_Chara(characterData, i);
 
             i++;
         }

@@ -77,8 +77,8 @@ public class GameLoad : MonoBehaviour
 
         cheatItem.Set_CheatData(SelectedData.CheatType, SelectedData.CheatCount);
 
-        foreach (CHARACTER.CharacterData Acd in SelectedData.Characters)
-            Acd.ItemReset();
+        foreach (CHARACTER.CharacterData chara in SelectedData.Characters)
+            chara.ItemReset();
 
         // A session is resumed only when the temp data was read correctly and was not marked for
         // deletion; otherwise a fresh stage is loaded.
@@ -120,9 +120,9 @@ public class GameLoad : MonoBehaviour
 
             GameSystemController.phase = TempData.Data.now_phase;
 
-            foreach (CHARACTER.CharacterData acd in SelectedData.Characters)
+            foreach (CHARACTER.CharacterData chara in SelectedData.Characters)
             {
-                foreach (ItemData item in acd.ItemList)
+                foreach (ItemData item in chara.ItemList)
                 {
                     if (item.spices == ITEM_SPICES.WALL)
                     {
@@ -144,10 +144,10 @@ public class GameLoad : MonoBehaviour
         }
         else
         {
-            int mul = SelectedData.Characters.Count;
+            int characterCount = SelectedData.Characters.Count;
             // The stage times are scaled by a factor that depends on the number of characters,
             // then rounded up to whole seconds.
-            float time_mul = SystemData.Get_TimeMultiPlex(mul);
+            float time_mul = SystemData.Get_TimeMultiPlex(characterCount);
 
             this.gameSystem_Controller.Set_Times(
                 Mathf.CeilToInt(this.GameData.MAP.PreparetionTime * time_mul),
@@ -156,11 +156,11 @@ public class GameLoad : MonoBehaviour
 
             for (int i = 0; this.GameData.MAP.EnemyDataList.Count > i; i++)
             {
-                EnemyData TempData = new EnemyData();
+                EnemyData parsedData = new EnemyData();
                 // Each default enemy entry is rebuilt from its name when parsing succeeds; entries
                 // that fail to parse are kept as they are.
-                if (TryParse.Enemy_TryParse_OnString(this.GameData.MAP.EnemyDataList[i].name, out TempData))
-                    this.GameData.MAP.EnemyDataList[i] = new EnemyData(TempData);
+                if (TryParse.Enemy_TryParse_OnString(this.GameData.MAP.EnemyDataList[i].name, out parsedData))
+                    this.GameData.MAP.EnemyDataList[i] = new EnemyData(parsedData);
             }
         }
 

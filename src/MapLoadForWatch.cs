@@ -40,7 +40,7 @@ public class MapLoadForWatch : MonoBehaviour {
 		SaveData data = SaveDataObject.Get_Stage_Data( SelectedData.Stage );
 		
 		for ( int i = 0; targetList.Length > i; i++ ) {
-			Vector3 temp = targetList[i].transform.localPosition;
+			Vector3 position = targetList[i].transform.localPosition;
 			ObjectHighlighter oh = targetList[i].GetComponent<ObjectHighlighter>();
 			
 			if ( null == oh ) { continue; }
@@ -51,7 +51,7 @@ public class MapLoadForWatch : MonoBehaviour {
 			}
 			else {
 				// A target is lit when its x,z is in the stage's cleared list.
-				oh.SetStaticActive( -1 < data.GetClearedPointIndex( new Vector2( temp.x, temp.z ) ) );
+				oh.SetStaticActive( -1 < data.GetClearedPointIndex( new Vector2( position.x, position.z ) ) );
 			}
 		}
 	}

@@ -18,11 +18,11 @@ public static class MathFunc {
 
 	// 2ベクトルのE/N平面でのcosを求める
 	public static float Cos_XZ(Vector3 a, Vector3 b) {
-		float fenzi = a.x * b.x + a.z * b.z;
+		float numerator = a.x * b.x + a.z * b.z;
 		// A zero XZ vector gives NaN.
-		float fenbo = Mathf.Sqrt(a.x * a.x + a.z * a.z) * Mathf.Sqrt(b.x * b.x + b.z * b.z);
+		float denominator = Mathf.Sqrt(a.x * a.x + a.z * a.z) * Mathf.Sqrt(b.x * b.x + b.z * b.z);
 
-		return fenzi / fenbo;
+		return numerator / denominator;
 	}
 
 	// 1を足して元数で割った商を返す

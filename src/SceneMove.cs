@@ -55,8 +55,8 @@ public class SceneMove_SetFromTemp : SceneMove
     public void OnSceneMove_SetFromTemp()
     {
         STAGE_TYPE type = TempData.Data.Stage.Type;
-        int num = TempData.Data.Stage.Number;
-        SelectedData.Stage = new StageData(type, num);
+        int stageNumber = TempData.Data.Stage.Number;
+        SelectedData.Stage = new StageData(type, stageNumber);
         OnSceneMove();
     }
 }
@@ -81,7 +81,7 @@ public class SceneMove_SetStage : SceneMove
         switch (data.Type)
         {
             case STAGE_TYPE.TUTORIAL:
-                if (data.Number + value > 4)
+                if (data.Number + value > SystemData.STAGE_LENGTH_TTR)
                 {
                     SelectedData.Stage = new StageData(STAGE_TYPE.STANDARD, 1);
                 }
@@ -91,7 +91,7 @@ public class SceneMove_SetStage : SceneMove
                 }
                 break;
             case STAGE_TYPE.STANDARD:
-                if (data.Number + value > 16)
+                if (data.Number + value > SystemData.STAGE_LENGTH_STD)
                 {
                     SelectedData.Stage = new StageData(STAGE_TYPE.ADVANCED, 1);
                 }
@@ -101,7 +101,7 @@ public class SceneMove_SetStage : SceneMove
                 }
                 break;
             case STAGE_TYPE.ADVANCED:
-                if (data.Number + value > 4)
+                if (data.Number + value > SystemData.STAGE_LENGTH_ADV)
                 {
                     SelectedData.Stage = new StageData(STAGE_TYPE.TUTORIAL, 1);
                 }

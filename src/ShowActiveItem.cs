@@ -29,11 +29,8 @@ public class ShowActiveItem : MonoBehaviour {
             descriptionText.text = Items.DescriptionStrings[item.type];
             nameText.text = Items.NameStrings[item.type];
 
-            Sprite tex;
             // Loads by item.name, while AllItemDescription loads by FileName.
-            tex = Resources.Load<Sprite>("Images/Items/Thumbnails/" + item.name);
-
-            image.sprite = tex;
+            image.sprite = Resources.Load<Sprite>("Images/Items/Thumbnails/" + item.name);
         }
     }
 

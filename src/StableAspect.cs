@@ -56,12 +56,12 @@ public class StableAspect : MonoBehaviour
     
      public void AutoScale(int x,int z)
     {
-        float num = Mathf.Max(x,z);
+        float longestSide = Mathf.Max(x,z);
 
-        if(0 < num - BaseSizeLength){
+        if(0 < longestSide - BaseSizeLength){
             // For example, a map of 12 gives (12 - 8) / 8 × 1.5 = 0.75 added. The change
             // accumulates: each call adds again and is never reset.
-            camSize += ((num - BaseSizeLength) / BaseSizeLength)*1.5f; 
+            camSize += ((longestSide - BaseSizeLength) / BaseSizeLength)*1.5f; 
 		}
     }
     

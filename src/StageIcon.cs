@@ -13,18 +13,18 @@ public class StageIcon : MonoBehaviour
     UnlockButton unlocker;
 
     bool UnlockSetted;
-    StageData stageindex;
+    StageData stageData;
     public StageData stage
     {
         get {
-            return stageindex;
+            return stageData;
         }
         set {
             // This compares references, so an equal StageData held in another object still
             // replaces the stored one.
-            if (value != stageindex)
+            if (value != stageData)
             {
-                this.stageindex = value;
+                this.stageData = value;
             }
         }
     }

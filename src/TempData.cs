@@ -36,9 +36,7 @@ public class TempData : MonoBehaviour
         Data.character_list = SelectedData.Characters;
         Data.cheatItem = Cheat_Item.item;
         Data.enemy_object_list = MGD.MAP.EnemyDataList;
-        Vector3 temp_posi = Const.NULL_VECTOR;
-        temp_posi = TargetController.PlayerPosition;
-        Data.character_location = temp_posi;
+        Data.character_location = TargetController.PlayerPosition;
 
         Data.ValidData = true;
 

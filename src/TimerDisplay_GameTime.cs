@@ -41,7 +41,7 @@ public class TimerDisplay_GameTime : TimerDisplay {
                     // 準備時間の更新
                     case Phase.PREPARETION:
                     {
-                        browseTime = (int)Mathf.CeilToInt(GSC.preparetionTime);
+                        browseTime = Mathf.CeilToInt(GSC.preparetionTime);
                         highlightTime = this.highlightTime_prepare;
                     }
                     break;
@@ -49,7 +49,7 @@ public class TimerDisplay_GameTime : TimerDisplay {
                     // 制限時間の更新
                     case Phase.ACTION:
                     {
-                        browseTime = (int)Mathf.CeilToInt(GSC.actionTime);
+                        browseTime = Mathf.CeilToInt(GSC.actionTime);
                         highlightTime = this.highlightTime_action;
                     }
                     break;

@@ -19,7 +19,6 @@ public class TimerSlide : MonoBehaviour {
             denom = 1;
         }
 
-        float result = value / denom;
-        slider.value = result;
+        slider.value = value / denom;
     }
 }

@@ -72,7 +72,7 @@ public class UnlockObject : MonoBehaviour
                         prev = STAGE_TYPE.TUTORIAL;
                         // These are the stage numbers checked in the previous type: TUTORIAL 4 and
                         // STANDARD 16.
-                        prevNumber = 4;
+                        prevNumber = SystemData.STAGE_LENGTH_TTR;
                     }
                     break;
 
@@ -80,7 +80,7 @@ public class UnlockObject : MonoBehaviour
                 case STAGE_TYPE.ADVANCED:
                     {
                         prev = STAGE_TYPE.STANDARD;
-                        prevNumber = 16;
+                        prevNumber = SystemData.STAGE_LENGTH_STD;
                     }
                     break;
             }

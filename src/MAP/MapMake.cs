@@ -63,8 +63,8 @@ namespace MAP {
 			GameObject RootEnemyObject = new GameObject( "敵" );
 				RootEnemyObject.transform.parent = rootObject.transform;
 				// ステージ - 設置壁
-			GameObject RootAttachTextObject = new GameObject( "設置壁" );
-				RootAttachTextObject.transform.parent = rootObject.transform;
+			GameObject RootAttachableWallObject = new GameObject( "設置壁" );
+				RootAttachableWallObject.transform.parent = rootObject.transform;
 				// ステージ - 罠
 			GameObject RootTrapObject = new GameObject( "罠" );
 				// The trap root is found by this tag, not by its name.
@@ -92,7 +92,7 @@ namespace MAP {
 					
 					// ベッドの場合
 					case POINT_TYPE.BED:
-						makeObject = (GameObject)GameObject.Instantiate( prefabBeds );
+						makeObject = GameObject.Instantiate( prefabBeds );
 						makeObject.transform.parent = RootPlane.transform;
 						Set_ObjectTransform( makeObject, pointType, x, z, data );
 						
@@ -116,7 +116,7 @@ namespace MAP {
 					
 					// エンターポイントの場合
 					case POINT_TYPE.ENTER:
-						makeObject = (GameObject)GameObject.Instantiate( prefabEnters );
+						makeObject = GameObject.Instantiate( prefabEnters );
 						makeObject.transform.parent = RootEntrancePoint.transform;
 						Set_ObjectTransform( makeObject, pointType, x, z, data );
 						
@@ -133,7 +133,7 @@ namespace MAP {
 					
 					// ターゲットの場合
 					case POINT_TYPE.TARGET:
-						makeObject = (GameObject)GameObject.Instantiate( prefabTargets );
+						makeObject = GameObject.Instantiate( prefabTargets );
 						makeObject.transform.parent = RootHiddenPoint.transform;
 						Set_ObjectTransform( makeObject, pointType, x, z, data );
 						
@@ -167,7 +167,7 @@ namespace MAP {
 			// 壁を作ってくで
 			for ( int i = 0; data.WallList.Count > i; i++ ) {
 				// 壁の作成
-				GameObject makeObject = GameObject.Instantiate( prefabWalls ) as GameObject;
+				GameObject makeObject = GameObject.Instantiate( prefabWalls );
 					makeObject.transform.localPosition = data.WallList[i].CenterPosition();
 					// 0.15 is the minimum wall thickness here; placeable walls below use 0.25.
 					makeObject.transform.localScale = data.WallList[i].GetAutoScale( 0.15f );
@@ -193,12 +193,12 @@ namespace MAP {
 			// 設置壁を作ってくで
 			for ( int i = 0; data.AttachableWallList.Count > i; i++ ) {
 				// 設置壁の作成
-				GameObject makeObject = GameObject.Instantiate( _prfbAttachAbleWalls ) as GameObject;
+				GameObject makeObject = GameObject.Instantiate( _prfbAttachAbleWalls );
 					makeObject.transform.localPosition = data.AttachableWallList[i].CenterPosition();
 					makeObject.transform.localScale = data.AttachableWallList[i].GetAutoScale( 0.25f );
 				
 				// 親オブジェクトの変更
-				makeObject.transform.parent = RootAttachTextObject.transform;
+				makeObject.transform.parent = RootAttachableWallObject.transform;
 				
 				// 監視モードの場合
 				if ( MAKE_MODE.WATCH == makeMode ) {

@@ -82,14 +82,14 @@ namespace STAGE
             for (int i = 0; SelectedData.map.EnemyDataList.Count > i; i++)
             {
                 // A missing thumbnail loads as null, so the image appears with no sprite.
-                Sprite s = Resources.Load<Sprite>("Images/Enemies/thumbnails" + MakeFilePath.GetPath_Enemies(SelectedData.map.EnemyDataList[i].FileName, 1));
-                GameObject o = Instantiate(enemyImgPrefab);
-                RectTransform q = o.GetComponent<RectTransform>();
-                Image image = o.GetComponent<Image>();
-                q.SetParent(enemyImgParent);
-                q.localScale = new Vector3(1f, 1f, 1f);
+                Sprite sprite = Resources.Load<Sprite>("Images/Enemies/thumbnails" + MakeFilePath.GetPath_Enemies(SelectedData.map.EnemyDataList[i].FileName, 1));
+                GameObject enemyImage = Instantiate(enemyImgPrefab);
+                RectTransform rectTransform = enemyImage.GetComponent<RectTransform>();
+                Image image = enemyImage.GetComponent<Image>();
+                rectTransform.SetParent(enemyImgParent);
+                rectTransform.localScale = new Vector3(1f, 1f, 1f);
                 image.preserveAspect = true;
-                image.sprite = s;
+                image.sprite = sprite;
             }
         }
 
@@ -104,10 +104,10 @@ namespace STAGE
             {
                 // Uses the smaller of the active slots and the chosen characters, so times follow
                 // the characters that will actually play.
-                int i = Mathf.Min(SelectedData.ActiveCount, SelectedData.Characters.Count);
+                int characterCount = Mathf.Min(SelectedData.ActiveCount, SelectedData.Characters.Count);
 
-                float Multi = SystemData.Get_TimeMultiPlex(i);
-                if(i == 2) { Text_IncreaseTime.SetActive(true); }
+                float Multi = SystemData.Get_TimeMultiPlex(characterCount);
+                if(characterCount == 2) { Text_IncreaseTime.SetActive(true); }
                 else { Text_IncreaseTime.SetActive(false); }
                 // Times are rounded up, e.g. 30 × 1.25 = 37.5 shows as 38.
                 text_action.text = Mathf.Ceiling((SelectedData.map.ActionTime * Multi)).ToString();
