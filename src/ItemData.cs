@@ -16,7 +16,7 @@ public class ItemData{
     /// <summary>
     /// NULL_VECTOR marks an item that is not placed.
     /// </summary>
-    internal Vector3 Position;  // アイテムの座標 - None : (-99,-99,-99)
+    internal Vector3 Position;  // アイテムの座標 - None : (-1,-1,-1)
 
     // コンストラクタ
     public ItemData() {

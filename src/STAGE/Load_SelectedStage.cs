@@ -5,8 +5,6 @@ using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Mathf = System.Math;
-
 namespace STAGE
 {
     public class Load_SelectedStage : MonoBehaviour
@@ -104,14 +102,14 @@ namespace STAGE
             {
                 // Uses the smaller of the active slots and the chosen characters, so times follow
                 // the characters that will actually play.
-                int characterCount = Mathf.Min(SelectedData.ActiveCount, SelectedData.Characters.Count);
+                int characterCount = Math.Min(SelectedData.ActiveCount, SelectedData.Characters.Count);
 
                 float Multi = SystemData.Get_TimeMultiPlex(characterCount);
                 if(characterCount == 2) { Text_IncreaseTime.SetActive(true); }
                 else { Text_IncreaseTime.SetActive(false); }
                 // Times are rounded up, e.g. 30 × 1.25 = 37.5 shows as 38.
-                text_action.text = Mathf.Ceiling((SelectedData.map.ActionTime * Multi)).ToString();
-                text_prepare.text = Mathf.Ceiling((SelectedData.map.PreparetionTime * Multi)).ToString();
+                text_action.text = Math.Ceiling((SelectedData.map.ActionTime * Multi)).ToString();
+                text_prepare.text = Math.Ceiling((SelectedData.map.PreparetionTime * Multi)).ToString();
             }
         }
     }
